@@ -1,0 +1,69 @@
+using System;
+using System.Windows.Forms;
+using System.Data;
+
+namespace CPPBookMark {
+    public partial class FormSettings : Form {
+        internal Manager _manager;
+        Reg reg = new Reg();
+        public FormSettings(Manager manager) {
+            _manager = manager;
+            InitializeComponent();
+            // CheckedChanged handlers are already wired by InitializeComponent, so any box set to
+            // true here runs its handler. That stores the value again and may send a notification.
+            checkBoxAlwaysOnTop.Checked = reg.AlwaysOnTop;
+            checkBoxWorkOffline.Checked = Man.bWorkOffline;
+            checkBoxAutoSync.Checked = Man.bAutoSync;
+            ctrlRStorage.AddListener(manager);
+            // From now on the manager's events reach this form through ProcessManagerEvent.
+            _manager._listener += new OnEventFromManager(this.ProcessManagerEvent);
+        }
+        public Manager Man {
+            get {
+                return _manager;
+            }
+        }
+        protected override void OnLoad(EventArgs e) {
+            base.OnLoad(e);
+            UpdateStatus();
+        }
+        protected override void OnFormClosing(FormClosingEventArgs e) {
+            // Pending Utils changes are saved before the form closes.
+            Utils.SaveModified();
+            base.OnFormClosing(e);
+        }
+        public void ProcessManagerEvent(object sender, MangerEventArgs e) {
+            // form calls it asynchronously
+            if (this.InvokeRequired) {
+                Delegate eh = new OnEventFromManager(ProcessManagerEvent);
+                // Invoke moves the call onto the UI thread and waits for it.
+                this.Invoke(eh, new object[] { sender, e });
+            } else if (e.Event == MangerEventArgs.Act.WorkOfflineChanged) {
+                UpdateStatus();
+            }
+        }
+        private void UpdateStatus() {
+            bool isOffLine = Man.bWorkOffline;
+        }
+        private void checkBoxAlwaysOnTop_CheckedChanged(object sender, EventArgs e) {
+            bool onTop = checkBoxAlwaysOnTop.Checked;
+            reg.AlwaysOnTop = onTop;
+            if (Man != null) {
+                Man.Notify(MangerEventArgs.Act.AlwaysOnTopChanged, null);
+            }
+        }
+        private void checkBoxWorkOffline_CheckedChanged(object sender, EventArgs e) {
+            if (Man != null) {
+                // Store the flag before notifying so that listeners read the new value.
+                Man.bWorkOffline = checkBoxWorkOffline.Checked;
+                Man.Notify(MangerEventArgs.Act.WorkOfflineChanged, null);
+            }
+        }
+
+        private void checkBoxAutoSync_CheckedChanged(object sender, EventArgs e) {
+            if (Man != null) {
+                Man.bAutoSync = checkBoxAutoSync.Checked;
+            }
+        }
+    }
+}

@@ -1,0 +1,568 @@
+using System;
+using System.IO;
+using System.Xml;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Timers;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace CPPBookMark
+{
+	public delegate void OnEventFromManager(object sender, MangerEventArgs e);
+	
+	public class Manager
+	{
+		const int TICK_INTERVAL = 5000;
+		const int INACTIVITY_INTERVAL = 720;
+		const int AUTO_SYNC_INTERVAL = 33000; // in ms
+
+		public event OnEventFromManager _listener;
+
+		TXmlDoc _doc = new TXmlDoc();			// a copy of current project document
+		Solution _solution = new Solution();	// a copy of current solution
+		TXmlDoc _remoteSolution = new TXmlDoc();
+		bool _bModified = false;
+
+		List<string> _uploaded = new List<string>();
+		List<string> _downloaded = new List<string>();
+		List<string> _deleted = new List<string>();	// keeps deleted IDs
+		
+		System.Timers.Timer aTimer = new System.Timers.Timer();
+		System.Timers.Timer _timer = new System.Timers.Timer();
+		int _inactivity_count = 0;
+
+		public Manager()
+		{
+			aTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
+			aTimer.Interval = AUTO_SYNC_INTERVAL;
+			aTimer.Enabled = false;
+			
+			_timer.Elapsed += new ElapsedEventHandler(OnTimedTick);
+			_timer.Interval = TICK_INTERVAL;
+			_inactivity_count = INACTIVITY_INTERVAL;
+			_timer.Enabled = true;
+		}
+		
+		void OnTimedEvent(System.Object source, System.Timers.ElapsedEventArgs e)
+		{
+			aTimer.Enabled = false;
+			if (bModified && CanSync)
+				DoSync();
+		}
+		
+		void OnTimedTick(System.Object source, System.Timers.ElapsedEventArgs e)
+		{
+			lock(this) {
+				if (_inactivity_count > 0)
+					_inactivity_count--;
+			}
+		}
+		
+		public void OnGUIActivated()
+		{
+			int count = 0;
+			lock(this) {
+				count = _inactivity_count;
+				_inactivity_count = INACTIVITY_INTERVAL;
+			}
+			if (count == 0 && CanSync) {
+				DoSync();
+			}
+		}
+		
+		bool CanSync {
+			get {
+				return bAutoSync && !bWorkOffline && CommunicationAvailable;
+			}
+		}
+		
+		void AcknowledgeActivity()
+		{
+			if (bAutoSync) {
+				aTimer.Interval = AUTO_SYNC_INTERVAL;
+				aTimer.Enabled = true;
+			}
+		}
+		
+		bool CommunicationAvailable {
+			get {
+				return Utils.Ftp.CheckLoginInfo()
+					&& Utils.Ftp.FtpHadConnected
+					&& Utils.bAlive != ConnectionStatus.broken;
+			}
+		}
+		
+		public XmlNodeList Projects { get { return _solution.ProgectNodes; } }
+		public TXmlDoc Doc { get { return _doc; } }
+		public TXmlDoc SolutionDoc { get { return _solution.Doc; } }
+		public bool bModified { get { return _bModified || _solution.bModified; } }
+		
+		public void SetModified()
+		{
+			_bModified = true;
+			AcknowledgeActivity();
+			if (_bModified)
+				_solution.MarkProjectModified();
+			Notify(MangerEventArgs.Act.Modified, null);
+		}
+
+		public bool bWorkOffline { get { return Utils.bWorkOffline; } set {Utils.bWorkOffline = value;} }
+		public bool bAutoSync { get { return Utils.bAutoSync; } set {Utils.bAutoSync = value;} }
+		
+		public string SelectedNodeID {
+			get {
+				XXmlNode project = ActiveProject;
+				if (project != null)
+					return Utils.GetNodeID(project.NodeID);
+				else
+					return "";
+			}
+			set {
+				XXmlNode project = ActiveProject;
+				if (project != null) {
+					Utils.SetNodeID(project.NodeID, value);
+					Notify(MangerEventArgs.Act.NodeSelected, null);
+				}
+			}
+		}
+		
+		public void Notify(MangerEventArgs.Act e, object node)
+		{
+			if (_listener != null)
+				_listener(this, new MangerEventArgs(e, node));
+		} 		
+		
+		public void WriteStatus(string s)
+		{
+			Notify(MangerEventArgs.Act.ProgressStatus, s);
+		}
+		
+		public void WriteErrorStatus(string s)
+		{
+			Notify(MangerEventArgs.Act.ErrorStatus, s);
+		}
+		
+		public void Load()
+		{
+			LoadSolution();
+			OpenProject();
+		}
+		
+		public void Save()
+		{
+			SaveSolution();
+			SaveProject();
+		}
+		
+		public void LoadSolution()
+		{
+			_deleted.Clear();
+			_solution.SaveModified();
+			_solution.Load();
+			Notify(MangerEventArgs.Act.SolutionOpened, null);
+		}
+		
+		void PrepareProfileFolder()
+		{
+			// make sure profile folder does exists
+			string path = Utils.WorkingFolder;
+			if (!Directory.Exists(path)) {
+				Directory.CreateDirectory(path);
+				Utils.PrepareProfileFolder();
+			}
+		}
+		
+		public void OnPrepare()
+		{
+			PrepareProfileFolder();
+			
+			// current user may be changed to other Host or User
+			// reload the solution if path changed
+			if (_solution.IsPathChanged)
+				Load();
+		}
+		
+		public void SaveSolution()
+		{
+			_solution.Save();
+		}
+		
+		public void SaveProject()
+		{
+			try {
+				FileInfo fi = _solution.ActiveProjectFileInfo;
+				if (fi == null || !fi.Exists)
+					return;
+				if (_doc != null && _doc.TopNode != null)
+					_doc.Save(fi.FullName);
+				_bModified = false;
+			} catch (System.IO.IOException e) {
+				Console.WriteLine(e.Message);
+			}
+		}
+
+		public void ProjectSaveModified()
+		{
+			if (bModified)
+				SaveProject();
+		}
+		
+		public void SaveModifiedAll()
+		{
+			Utils.SaveModified();
+			_solution.SaveModified();
+			if (bModified)
+				SaveProject();
+		}
+
+		public void FtpActivateConnection(LoginInfo info)
+		{
+			SaveModifiedAll();
+			ClearProject();
+			ClearSolution();
+			Utils.FtpActivate(info);
+			Notify(MangerEventArgs.Act.FtpLoginChanged, null);
+			Load();
+		}
+
+		public void FtpDelete()
+		{
+			SaveModifiedAll();
+			ClearProject();
+			ClearSolution();
+			Utils.FtpDelete();
+			Notify(MangerEventArgs.Act.FtpLoginChanged, null);
+		}
+		
+		public void FtpNew()
+		{
+			SaveModifiedAll();
+			ClearProject();
+			ClearSolution();
+			Utils.FtpNew();
+			Notify(MangerEventArgs.Act.FtpLoginChanged, null);
+		}
+		
+		void ClearProject()
+		{
+			_doc = new TXmlDoc();
+			_bModified = false;
+		}
+		
+		void ClearSolution()
+		{
+			_solution.Clear();
+		}
+		
+		public bool OpenProject(XXmlNode project)
+		{
+			try {
+				ProjectSaveModified();
+				ClearProject();
+				project = _solution.ActivateProject(project);
+				if ( project != null) {
+					FileInfo fi = Utils.FileInfo(project);
+					if (fi != null && fi.Exists ) {
+						_doc.Load(fi.FullName);
+						_bModified = false;
+					}
+				}
+				Notify(MangerEventArgs.Act.ProjectOpened, project);
+				return true;
+			} catch(Exception e) {
+				Console.WriteLine(e.Message);
+			}
+			return false;
+		}
+		
+		public TXmlDoc LoadProject(XXmlNode project)
+		{
+			TXmlDoc doc = new TXmlDoc();
+			try {
+				if ( project != null) {
+					FileInfo fi = Utils.FileInfo(project);
+					if (fi != null && fi.Exists ) {
+						doc.Load(fi.FullName);
+					}
+				}
+				return doc;
+			} catch(Exception e) {
+				Console.WriteLine(e.Message);
+			}
+			return Doc;
+		}
+		
+		public bool OpenProject()
+		{
+			try {
+				return OpenProject(_solution.ActiveProject );
+			} catch(Exception e) {
+				Console.WriteLine(e.Message);
+			}
+			return false;
+		}
+		
+		public XXmlNode ActiveProject {
+			get {
+				return _solution.ActiveProject;
+			}
+		}
+		
+		public XXmlNode CreateNewProject()
+		{
+			XXmlNode node = _solution.CreateNewProject("NewProfile");
+			Notify(MangerEventArgs.Act.ProjectCreated, node);
+			SetModified();
+			return node;
+		}
+		
+		public XXmlNode RenameProject(string sNewName, XXmlNode node)
+		{
+			XXmlNode res = _solution.RenameProject(sNewName, node);
+			if (res == _solution.ActiveProject) {
+				Notify(MangerEventArgs.Act.ProjectOpened, res);
+			}
+			SetModified();
+			return res;
+		}
+		
+		public void DeleteProject(XXmlNode v)
+		{
+			bool deleteCurrent = v.NodeID == _solution.ActiveProject.NodeID;
+			_solution.DeleteProject(v);
+			_deleted.Add(v.NodeID);
+			if (deleteCurrent)
+				ClearProject();
+			Notify(MangerEventArgs.Act.ProjectDeleted, v);
+			SetModified();
+		}
+		
+		public void MoveProject(XXmlNode nodeFrom, XXmlNode nodeTo)
+		{
+			if (_solution.MoveProject(nodeFrom, nodeTo)) {
+				Notify(MangerEventArgs.Act.SolutionOpened, null);
+				SetModified();
+			}
+		}
+		
+		public void AppendProject(XXmlNode nodeFrom, XXmlNode nodeTo)
+		{
+			bool reloadProfile = (nodeTo.NodeID == _solution.ActiveProject.NodeID);
+
+			_solution.AppendProject(nodeFrom, nodeTo);
+			if (reloadProfile)
+				OpenProject();
+			Notify(MangerEventArgs.Act.SolutionOpened, null);
+			SetModified();
+		}
+		
+		public void Play(string sURL)
+		{
+			try {
+				if (sURL == null || sURL.Trim().Length == 0)
+					return;
+				Process.Start(sURL);
+			} catch(Exception x) {
+				MessageBox.Show(x.Message);
+			}
+		}
+		
+		public void Play(XXmlNode node)
+		{
+			if (node == null || node.Uri == null || node.IsFolder)
+				return;
+			Play(node.Uri.ToString());
+		}
+		
+		bool CheckLoginInfo()
+		{
+			if (!Utils.Ftp.CheckLoginInfo()) {
+				WriteErrorStatus(Utils.Ftp.errorString);
+				return false;
+			}
+			return true;
+		}
+		
+		void ShowServerReply(FStorage storage)
+		{
+		}
+		
+		void UploadModified(FStorage storage, XXmlNode TopNode, XXmlNode RemoteTopNode)
+		{
+			_uploaded.Clear();
+
+			XXmlNode found;
+			foreach(XXmlNode node in TopNode) {
+				found = RemoteTopNode.FindOlder(node);
+				if (found == null) {
+					WriteStatus("Uploading '"+node.NodeName+"'");
+					storage.Upload(node);
+					_uploaded.Add(node.NodeID);
+					Console.WriteLine("Upload "+node.NodeName);
+				}
+			}
+		}
+
+		void DownloadModified(FStorage storage, XXmlNode TopNode, XXmlNode RemoteTopNode)
+		{
+			_downloaded.Clear();
+
+			XXmlNode found;
+			foreach(XXmlNode node in RemoteTopNode) {
+				if (_deleted.IndexOf(node.NodeID) < 0) {
+					found = TopNode.FindOlder(node);
+					if (found == null) {
+						WriteStatus("Downloading '"+node.NodeName+"'");
+						storage.Download(node);
+						_downloaded.Add(node.NodeID);
+						Console.WriteLine("Download "+node.NodeName);
+					}
+				}
+			}
+		}
+
+		bool UploadAll(FStorage storage)
+		{
+			XXmlNode TopNode = _solution.TopNode;
+			if (TopNode == null)
+				return false;
+
+			foreach(XXmlNode node in TopNode) {
+				WriteStatus("Uploading '"+node.NodeName+"'");
+				storage.Upload(node);
+			}
+			storage.Upload(Utils.SOLUTION_FILENAME);
+			return true;
+		}
+
+		bool TryConnect()
+		{
+			WriteStatus("Connecting to server");			
+			if (!CheckLoginInfo()) {
+				return false;
+			}
+			try {
+				Utils.bAlive = ConnectionStatus.broken;
+				using(FStorage storage = new FStorage(Utils.LocalDir(), Utils.Ftp)) {
+					storage.Login();
+					ShowServerReply(storage);
+				}
+				Utils.bAlive = ConnectionStatus.alive;
+				return true;
+			} catch (BiException e) {
+				Console.WriteLine("Manager::Connect::BiException: {0}", e.Message);
+				WriteErrorStatus(e.Message);
+				return false;
+			}
+		}
+
+		public bool DoSync()
+		{
+			bool bModified = false;
+        	WriteStatus("Sync is starting...");
+			if (!CheckLoginInfo()) {
+				return false;
+			}
+			OnPrepare();
+			SaveModifiedAll();
+			
+			Utils.bAlive = ConnectionStatus.broken;
+			Notify(MangerEventArgs.Act.SyncStarted, "");
+			try {
+				using(FStorage storage = new FStorage(Utils.LocalDir(), Utils.Ftp)) {
+
+					storage.Login();
+					WriteStatus("Connecting to server");
+					_remoteSolution = storage.DownloadSolution();
+					
+					WriteStatus("Refreshing the files");
+					XXmlNode TopNode = _solution.TopNode;
+					XXmlNode RemoteTopNode = _remoteSolution.TopNode;
+
+					if (RemoteTopNode == null) {
+						UploadAll(storage);
+					} else {
+
+					if (TopNode == null)
+						return false;
+
+					this.UploadModified(storage, TopNode, RemoteTopNode);
+					this.DownloadModified(storage, TopNode, RemoteTopNode);
+					// if there was any changes then save the solution and update in remote server
+					
+					bModified = (_uploaded.Count > 0 || _deleted.Count > 0);
+					
+					// create a copy of downloaded folders and
+					// insert it into local solution doc
+
+					XXmlNode downloaded;
+					XXmlNode copied;
+					XXmlNode found;
+					foreach(string id in _downloaded) {
+						downloaded = RemoteTopNode.Find(id);
+						if (downloaded != null) {
+							copied = _solution.Doc.CreateCopy(downloaded);
+							found = TopNode.Find(id);
+							if (found != null) {
+								found.RemoveNode();
+							}
+							TopNode.AppendChild(copied);
+							bModified = true;
+						}
+					}
+
+					WriteStatus("Refreshing the solution");
+
+					if (bModified) {
+						SaveSolution();
+						storage.UploadSolution(_solution.Doc);
+						LoadSolution();
+					}
+
+					if (_downloaded.Count > 0) {
+						WriteStatus("Refreshing current project");
+						OpenProject();
+					}
+
+					Utils.FtpHadConnected = true;
+					
+					}
+				}
+				Utils.bAlive = ConnectionStatus.alive;
+				WriteStatus("Sync done");
+				return true;
+			} catch (BiException e) {
+				Console.WriteLine("Manager::Sync::BiException: {0}", e.Message);
+				WriteErrorStatus(e.Message);
+				return false;
+			} finally {
+				Notify(MangerEventArgs.Act.SyncDone, "");
+			}
+		}
+		
+		public bool DoConnect()
+		{
+			if (Utils.FtpHadConnected)
+				return TryConnect();
+			return DoSync();
+		}
+
+		public void DoRegister()
+		{
+			WriteStatus("Registering to server");			
+			if (!CheckLoginInfo()) {
+				return;
+			}
+			try {
+				using(FStorage storage = new FStorage(Utils.LocalDir(), Utils.Ftp)) {
+					storage.Register();
+					ShowServerReply(storage);
+				}
+			} catch (BiException e) {
+				Console.WriteLine("Manager::Register::BiException: {0}", e.Message);
+				WriteErrorStatus(e.Message);
+			}
+		}
+	}
+}
