@@ -58,9 +58,15 @@ namespace CPPBookMark
                 }
 
                 // Bounds are restored first and then checked against the screens, because a saved
-                // position may lie on a monitor that is gone.
+                // position may lie on a monitor that is gone. With nothing saved the designed size
+                // stays; saved bounds take Manual, as Mono centres a CenterScreen form after OnLoad.
                 Reg reg = new Reg();
-                Bounds = reg.FormBounds;
+                Rectangle rectSaved = reg.FormBounds;
+                if (!rectSaved.IsEmpty)
+                {
+                    StartPosition = FormStartPosition.Manual;
+                    Bounds = rectSaved;
+                }
                 AdjustFormPosition();
                 Utils.Load();
                 TopMost = reg.AlwaysOnTop;

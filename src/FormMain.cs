@@ -60,6 +60,8 @@ namespace CPPBookMark
         {
             if (disposing && (components != null))
             {
+                // Mono's NotifyIcon(IContainer) does not add the icon to components.
+                notifyIcon.Dispose();
                 components.Dispose();
             }
             base.Dispose(disposing);

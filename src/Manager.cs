@@ -196,6 +196,7 @@ namespace CPPBookMark
 					return;
 				if (_doc != null && _doc.TopNode != null)
 					_doc.Save(fi.FullName);
+				_solution.Save();	// keeps the profile's LastWriteTimeUtc stamp for the next sync
 				_bModified = false;
 			} catch (System.IO.IOException e) {
 				Console.WriteLine(e.Message);
@@ -329,7 +330,7 @@ namespace CPPBookMark
 		
 		public void DeleteProject(XXmlNode v)
 		{
-			bool deleteCurrent = v.NodeID == _solution.ActiveProject.NodeID;
+			bool deleteCurrent = _solution.ActiveProject != null && v.NodeID == _solution.ActiveProject.NodeID;
 			_solution.DeleteProject(v);
 			_deleted.Add(v.NodeID);
 			if (deleteCurrent)
@@ -348,7 +349,7 @@ namespace CPPBookMark
 		
 		public void AppendProject(XXmlNode nodeFrom, XXmlNode nodeTo)
 		{
-			bool reloadProfile = (nodeTo.NodeID == _solution.ActiveProject.NodeID);
+			bool reloadProfile = (_solution.ActiveProject != null && nodeTo.NodeID == _solution.ActiveProject.NodeID);
 
 			_solution.AppendProject(nodeFrom, nodeTo);
 			if (reloadProfile)

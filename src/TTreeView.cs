@@ -339,7 +339,7 @@ namespace CPPBookMark
 			{
 				FileInfo info			= new System.IO.FileInfo(item);
 				Uri hlink		= new Uri(item);
-				nodeNew			= new TTreeNode(TNodeType.TextDocument,info.Name,_doc);
+				nodeNew			= new TTreeNode(TNodeType.Document,info.Name,_doc);
 				
 				nodeNew.NodeURL	= hlink.ToString();
 				DropNode(nodeNew,pos,refNode);

@@ -65,9 +65,9 @@ namespace CPPBookMark
                 // child order.
                 dropDown.Insert(0, item);
                 TXmlDoc doc = Man.Doc;
-                // Requires an active project. Every other profile is loaded from disk on each
-                // rebuild so its bookmarks can be listed.
-                if (Man.ActiveProject.NodeID != x.NodeID)
+                // Every profile but the active one, or every profile when none is active, is loaded
+                // from disk on each rebuild so its bookmarks can be listed.
+                if (Man.ActiveProject == null || Man.ActiveProject.NodeID != x.NodeID)
                 {
                     doc = Man.LoadProject(x);
                 }
