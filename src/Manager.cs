@@ -350,6 +350,7 @@ namespace CPPBookMark
 		public void AppendProject(XXmlNode nodeFrom, XXmlNode nodeTo)
 		{
 			bool reloadProfile = (_solution.ActiveProject != null && nodeTo.NodeID == _solution.ActiveProject.NodeID);
+			ProjectSaveModified();	// the merge reads the files, and reopening would write the old copy over it
 
 			_solution.AppendProject(nodeFrom, nodeTo);
 			if (reloadProfile)

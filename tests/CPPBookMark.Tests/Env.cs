@@ -82,22 +82,29 @@ namespace CPPBookMark.Tests {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
         }
 
+        /// <summary>Runs act on the first visible open form that matches, once it opens.</summary>
+        public static void When(Func<Form, bool> match, Action<Form> act) {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+            t.Interval = 50;
+            t.Tick += (s, e) => {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
+                if (f == null) return;
+                t.Stop();
+                t.Dispose();
+                act(f);
+            };
+            t.Start();
+        }
+
         /// <summary>
         /// Answers the next message box that the program opens with the given button, and keeps
         /// its text in Said.
         /// </summary>
         public static void Answer(DialogResult r) {
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
-            t.Interval = 50;
-            t.Tick += (s, e) => {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (box == null) return;
-                t.Stop();
-                t.Dispose();
+            When(f => f.GetType().Name == "MessageBoxForm", box => {
                 Said.Add(Field<string>(box, "msgbox_text"));
                 box.DialogResult = r;
-            };
-            t.Start();
+            });
         }
 
         /// <summary>Makes the active connection point at the given FTP server and user.</summary>
