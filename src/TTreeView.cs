@@ -300,7 +300,7 @@ namespace CPPBookMark
 			SelectedNode = nodeDrag;
 			if(nodeDrag != null)
 			{
-				DoDragDrop(nodeDrag.Clone(), DragDropEffects.All);
+				DoDragDrop(nodeDrag, DragDropEffects.All);	// the drop moves this node itself; Mono cannot remove a copy
 			}
 		}
 		//------------------------------------------

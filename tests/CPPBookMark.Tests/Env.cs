@@ -44,8 +44,9 @@ namespace CPPBookMark.Tests {
                 }
             });
             t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
             t.Start();
-            t.Join();
+            if (!t.Join(TimeSpan.FromSeconds(60))) throw new TimeoutException("the test still waits, on a dialog perhaps");
             if (failure != null) throw new Exception(failure.Message, failure);
         }
 

@@ -117,10 +117,13 @@ namespace CPPBookMark.Tests {
             });
         }
 
-        /// <summary>Drops data on the upper half of a node, where the tree takes it as "on text".</summary>
-        internal static void Drop(TTreeView tree, TTreeNode target, IDataObject data) {
+        /// <summary>
+        /// Drops data on the upper half of a node, where the tree takes it as "on text", or on its
+        /// lower half ("between", after the node).
+        /// </summary>
+        internal static void Drop(TTreeView tree, TTreeNode target, IDataObject data, bool below = false) {
             Rectangle r = target.Bounds;
-            Cursor.Position = tree.PointToScreen(new Point(r.X + r.Width / 2, r.Y + 2));
+            Cursor.Position = tree.PointToScreen(new Point(r.X + r.Width / 2, below ? r.Bottom - 2 : r.Y + 2));
             Env.Call(tree, "OnDragDrop", new DragEventArgs(data, 0, Cursor.Position.X, Cursor.Position.Y,
                 DragDropEffects.All, DragDropEffects.Copy));
         }

@@ -1,0 +1,340 @@
+// The rules, branches and error paths that the jobs rest on, grouped by part.
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static CPPBookMark.Tests.JobTests;
+
+namespace CPPBookMark.Tests {
+    public class ProfileRuleTests {
+        [Fact]
+        public void NewProfileNames_CountUp_RenameToTakenNameCountsToo_BlankRenameKeepsName() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                CtrlProfileManager profiles = Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager");
+                profiles.New();
+                profiles.New();
+                TListView list = Env.Find<TListView>(f, "listViewProjects");
+                Assert.Equal(new[] { "NewProfile", "NewProfile(2)", "NewProfile(3)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(0, "   "));
+                Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(0, null));
+                Assert.Equal("NewProfile", list.Items[0].Text);
+                Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(0, "NewProfile"));
+                Assert.Equal("NewProfile(4)", list.Items[0].Text);
+            });
+        }
+
+        [Fact]
+        public void NoActiveProfile_DeleteAndMergeWork() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                NewBookmark(f, "Mark", "http://example.org/");
+                CtrlProfileManager profiles = Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager");
+                profiles.New();
+                profiles.New();
+                profiles.New();
+                Tabs(f).SelectedIndex = 1;
+                TListView list = Env.Find<TListView>(f, "listViewProjects");
+                Manager man = Env.Field<Manager>(f, "_manager");
+                foreach (int active in new[] { 3, 2 }) {
+                    list.Items[active].Selected = true;
+                    Env.Answer(DialogResult.Yes);
+                    Button(f, "toolStripButtonCut").PerformClick();
+                    Assert.Null(man.ActiveProject);
+                }
+                Assert.Equal(new[] { "NewProfile", "NewProfile(2)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(2, Env.Said.Count(s => s.StartsWith("Are you sure")));
+
+                Env.Answer(DialogResult.Yes);
+                DropOn(list, list.Items[0], list.Items[1], new Point(8, 3));
+                Assert.Equal("NewProfile(2)_NewProfile", list.Items[1].Text);
+                Assert.Contains("Mark", File.ReadAllText(Utils.FileInfo(list.Get(list.Items[1])).FullName));
+            });
+        }
+
+        [Fact]
+        public void NoActiveProfile_TrayMenuListsEveryProfile() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                NewBookmark(f, "Mark", "http://example.org/");
+                Button(f, "toolStripButtonSave").PerformClick();
+                CtrlProfileManager profiles = Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager");
+                profiles.New();
+                Tabs(f).SelectedIndex = 1;
+                TListView list = Env.Find<TListView>(f, "listViewProjects");
+                list.Items[1].Selected = true;
+                Env.Answer(DialogResult.Yes);
+                Button(f, "toolStripButtonCut").PerformClick();
+                profiles.New();
+                list.Items[1].Selected = true;
+                Env.Answer(DialogResult.Yes);
+                Button(f, "toolStripButtonCut").PerformClick();
+
+                ContextMenuStrip tray = Env.Field<ContextMenuStrip>(f, "contextMenuStripTray");
+                tray.Show(new Point(100, 100));
+                tray.Close();
+                Assert.Equal(6, tray.Items.Count);
+                ToolStripMenuItem profile = (ToolStripMenuItem)tray.Items[0];
+                Assert.Equal("NewProfile", profile.Text);
+                Assert.Equal("Mark", profile.DropDownItems[0].Text);
+            });
+        }
+
+        [Fact]
+        public void ProfileList_DropOnEmptySpaceOrItselfChangesNothing() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
+                Tabs(f).SelectedIndex = 1;
+                TListView list = Env.Find<TListView>(f, "listViewProjects");
+                DropOn(list, list.Items[0], list.Items[0], new Point(-3, 8));
+                DropOn(list, list.Items[0], list.Items[1], new Point(400, 150));
+                Assert.Equal(new[] { "NewProfile", "NewProfile(2)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Empty(Env.Said);
+            });
+        }
+    }
+
+    public class BookmarkRuleTests {
+        static ToolStripItem Context(FormMain f, string name) {
+            return Env.Field<ContextMenuStrip>(Env.Find<CtrlBookMark>(f, "ctrlBookMark"), "contextMenuStrip").Items[name];
+        }
+
+        [Fact]
+        public void Delete_AsksFirst_NoKeepsTheNode_RootNeverGoes() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                TTreeView tree = Tree(f);
+                Assert.False(Button(f, "toolStripButtonCut").Enabled);
+                NewBookmark(f, "Mark", "http://example.org/");
+                Assert.True(Button(f, "toolStripButtonCut").Enabled);
+                Env.Answer(DialogResult.No);
+                Context(f, "deleteToolStripMenuItem").PerformClick();
+                Assert.Single(tree.RootNode.Nodes);
+                Env.Answer(DialogResult.Yes);
+                Env.Call(Env.Find<CtrlBookMark>(f, "ctrlBookMark"), "treeView_KeyUp", tree, new KeyEventArgs(Keys.Delete));
+                Assert.Empty(tree.RootNode.Nodes);
+                Assert.Equal(2, Env.Said.Count);
+                Assert.Same(tree.RootNode, tree.ActiveNode);
+                Context(f, "deleteToolStripMenuItem").PerformClick();
+                Assert.Equal(2, Env.Said.Count);
+            });
+        }
+
+        [Fact]
+        public void CutCopyPaste_PastesIntoFoldersOnly_CopyGetsNewIds() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                TTreeView tree = Tree(f);
+                Choose(f, "toolStripDropDownButtonNew", "New Folder");
+                TTreeNode folder = tree.ActiveNode;
+                tree.SelectedNode = tree.RootNode;
+                TTreeNode mark = NewBookmark(f, "Mark", "http://example.org/");
+                Context(f, "copyToolStripMenuItem").PerformClick();
+                Assert.False(mark.CanPasteFromClipbord());
+                Assert.True(folder.CanPasteFromClipbord());
+
+                tree.SelectedNode = folder;
+                Context(f, "pasteToolStripMenuItem").PerformClick();
+                TTreeNode copy = (TTreeNode)folder.Nodes[0];
+                Assert.Equal("Mark", copy.NodeName);
+                Assert.Equal("http://example.org/", copy.NodeURL);
+                Assert.NotEqual(mark.NodeID, copy.NodeID);
+
+                tree.SelectedNode = mark;
+                Context(f, "cutToolStripMenuItem").PerformClick();
+                Assert.Single(tree.RootNode.Nodes);
+                tree.SelectedNode = tree.RootNode;
+                Context(f, "pasteToolStripMenuItem").PerformClick();
+                Assert.Equal("Mark", ((TTreeNode)tree.RootNode.Nodes[1]).NodeName);
+            });
+        }
+
+        [Fact]
+        public void TreeDrop_NodeIntoFolderOrAfterNode_FilesBecomeFileBookmarks_WrongDestinationsRefused() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                TTreeView tree = Tree(f);
+                Choose(f, "toolStripDropDownButtonNew", "New Folder");
+                TTreeNode folder = tree.ActiveNode;
+                tree.SelectedNode = tree.RootNode;
+                TTreeNode mark = NewBookmark(f, "Mark", "http://example.org/");
+
+                Drop(tree, folder, new DataObject(mark));
+                Assert.Equal("Mark", ((TTreeNode)folder.Nodes[0]).NodeName);
+                Assert.Single(tree.RootNode.Nodes);
+                folder.Expand();
+
+                string file = Path.Combine(Path.GetTempPath(), "notes.txt");
+                File.WriteAllText(file, "x");
+                DataObject files = new DataObject();
+                files.SetData(DataFormats.FileDrop, new[] { file });
+                Drop(tree, tree.RootNode, files);
+                TTreeNode dropped = (TTreeNode)tree.RootNode.Nodes[1];
+                Assert.Equal("notes.txt", dropped.NodeName);
+                Assert.Equal(new Uri(file).ToString(), dropped.NodeURL);
+
+                Env.Answer(DialogResult.OK);
+                Drop(tree, dropped, new DataObject(folder));
+                Env.Answer(DialogResult.OK);
+                Drop(tree, (TTreeNode)folder.Nodes[0], new DataObject(folder));
+                Assert.Equal(new[] { "Wrong destination folder", "Wrong destination folder" }, Env.Said);
+                Assert.Equal(2, tree.RootNode.Nodes.Count);
+
+                Drop(tree, (TTreeNode)folder.Nodes[0], new DataObject(dropped), true);
+                Assert.Equal(new[] { "Mark", "notes.txt" }, folder.Nodes.Cast<TTreeNode>().Select(n => n.NodeName));
+                Assert.Single(tree.RootNode.Nodes);
+                Assert.Equal(2, Env.Field<Manager>(f, "_manager").Doc.TopNode.FirstChild.ChildNodes.Count);
+            });
+        }
+    }
+
+    public class SettingsRuleTests {
+        [Fact]
+        public void LoginInfoCheck_NamesTheFirstMissingField() {
+            LoginInfo info = new LoginInfo();
+            info._host = "ab";
+            Assert.False(info.CheckLoginInfo());
+            Assert.Equal("Please, specify Ftp host", info.errorString);
+            info._host = "localhost:2121";
+            Assert.False(info.CheckLoginInfo());
+            Assert.Equal("Please, specify Ftp user name", info.errorString);
+            info._user = "bm";
+            Assert.False(info.CheckLoginInfo());
+            Assert.Equal("Please, specify Ftp Connection title", info.errorString);
+            info._title = "Home";
+            Assert.True(info.CheckLoginInfo());
+        }
+
+        [Fact]
+        public void LoginFields_FlagEmptyTitleAndShortHostUserPassword() {
+            Env.Ui(() => {
+                FormMain f = Env.Start();
+                FormSettings dlg = Application.OpenForms.OfType<FormSettings>().Single();
+                CtrlFStorage login = Env.Find<CtrlFStorage>(dlg, "ctrlRStorage");
+                ErrorProvider errors = Env.Field<ErrorProvider>(login, "errorProvider");
+                string[] boxes = { "textBoxTitle", "textBoxHost", "textBoxUser", "textBoxPwd" };
+                foreach (string box in boxes) Env.Find<TextBox>(login, box).Text = "ab";
+                Assert.Equal(new[] { false, true, true, true }, boxes.Select(b => errors.GetError(Env.Find<TextBox>(login, b)) != ""));
+                Env.Find<TextBox>(login, "textBoxTitle").Text = "";
+                foreach (string box in boxes.Skip(1)) Env.Find<TextBox>(login, box).Text = "abc";
+                Assert.Equal(new[] { true, false, false, false }, boxes.Select(b => errors.GetError(Env.Find<TextBox>(login, b)) != ""));
+            });
+        }
+
+        [Fact]
+        public void MenuWorkOffline_TurnsSyncOffAndOn() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                Assert.False(Button(f, "toolStripButtonSync").Enabled);
+                Choose(f, "toolStripDropDownButtonMenu", "Work Offline");
+                Assert.True(Button(f, "toolStripButtonSync").Enabled);
+                Assert.Equal("Sync", Button(f, "toolStripButtonSync").ToolTipText);
+                Assert.False(Utils.bWorkOffline);
+            });
+        }
+    }
+
+    public class StorageRuleTests {
+        [Fact]
+        public void Connections_EmptyOnesSkipped_ActiveComesBack() {
+            Env.Ui(() => {
+                Utils.FtpTitle = "A";
+                Utils.FtpHost = "hostA";
+                Utils.FtpUser = "userA";
+                Utils.FtpAdd(new LoginInfo());
+                LoginInfo b = new LoginInfo();
+                b._title = "B";
+                b._host = "hostB";
+                b._user = "userB";
+                Utils.FtpAdd(b);
+                Utils.Save();
+                Assert.Equal("2", new Reg().FtpCount);
+
+                Utils.Load();
+                Assert.Equal(new[] { "A", "B" }, Utils._logins.Select(l => l._title));
+                Assert.Equal("hostB", Utils.FtpHost);
+                Assert.Equal(b._id, Utils.FtpId);
+            });
+        }
+
+        [Fact]
+        public void SelectedNodes_FileKeepsOneSection_SplitsAtFirstEquals() {
+            Env.Ui(() => {
+                Directory.CreateDirectory(Utils.WorkingFolder);
+                File.WriteAllLines(Utils.SETTINGS_FILENAME, new[] {
+                    "[Other]", "x=1", "[Selected Nodes]", "p1=n1", "p2=a=b", "no delimiter", "[Later]", "p3=n3" });
+                SelNodes nodes = new SelNodes();
+                nodes.Load();
+                Assert.Equal(new[] { "p1=n1", "p2=a=b" }, nodes.Select(p => p.Key + "=" + p.Value));
+
+                nodes["p3"] = "n3";
+                nodes.SaveModified();
+                Assert.Equal(new[] { "[Selected Nodes]", "p1=n1", "p2=a=b", "p3=n3" }, File.ReadAllLines(Utils.SETTINGS_FILENAME));
+            });
+        }
+
+        [Fact]
+        public void FindOlder_FindsTheNodeOnlyWhenItIsAsRecent() {
+            TXmlDoc here = new TXmlDoc("Solution", "Solution");
+            XXmlNode local = here.TopNode.Add("Project", "P");
+            TXmlDoc there = new TXmlDoc("Solution", "Solution");
+            XXmlNode remote = (XXmlNode)there.CreateCopy(local);
+            there.TopNode.AppendChild(remote);
+
+            Assert.Same(remote, there.TopNode.FindOlder(local));   // same stamp: nothing to send
+            remote.SetAttribute(Attr.LastWriteTimeUtc, DateTime.UtcNow.AddMinutes(-1).ToString("R"));
+            Assert.Null(there.TopNode.FindOlder(local));            // newer here: upload
+            Assert.Same(local, here.TopNode.FindOlder(remote));     // older there: no download
+            Assert.Null(new TXmlDoc("Solution", "Solution").TopNode.FindOlder(local));
+        }
+    }
+
+    public class SyncRuleTests {
+        [Fact]
+        public void EditSavedBeforeQuitting_ReachesTheServerAtTheNextSync() {
+            using (FtpServer ftp = new FtpServer()) {
+                Env.Ui(() => {
+                    Env.Connect(ftp, "bm", "secret");
+                    Manager man = new Manager();
+                    man.OnPrepare();
+                    XXmlNode profile = man.CreateNewProject();
+                    man.OpenProject(profile);   // as the profile list does on ProjectCreated
+                    string id = profile.NodeID;
+                    Assert.True(man.DoSync());
+                    Thread.Sleep(1100);   // the stamps count whole seconds
+
+                    man.Doc.TopNode.Add(TNodeType.Document.ToString(), "Later").SetAttribute(Attr.URL, "http://example.org/");
+                    man.SetModified();
+                    man.SaveProject();
+                    Utils.Save();
+
+                    Utils.Load();
+                    Manager again = new Manager();
+                    again.OnPrepare();
+                    Assert.True(again.DoSync());
+                    Assert.Contains("Later", ftp.Read(id + ".txt"));
+                });
+            }
+        }
+
+        [Fact]
+        public void DeadServer_EndsInTheErrorStatus() {
+            FtpServer ftp = new FtpServer();
+            ftp.Dispose();
+            Env.Ui(() => {
+                Env.Connect(ftp, "bm", "secret");
+                Manager man = new Manager();
+                string error = null;
+                man._listener += (s, e) => { if (e.Event == MangerEventArgs.Act.ErrorStatus) error = e.Text; };
+                man.OnPrepare();
+                Assert.False(man.DoSync());
+                Assert.NotNull(error);
+            });
+        }
+    }
+}
