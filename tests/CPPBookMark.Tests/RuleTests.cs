@@ -104,6 +104,14 @@ namespace CPPBookMark.Tests {
             return Env.Field<ContextMenuStrip>(Env.Find<CtrlBookMark>(f, "ctrlBookMark"), "contextMenuStrip").Items[name];
         }
 
+        /// <summary>A new folder in the root, and after it the bookmark "Mark".</summary>
+        static TTreeNode FolderAndMark(FormMain f, out TTreeNode folder) {
+            Choose(f, "toolStripDropDownButtonNew", "New Folder");
+            folder = Tree(f).ActiveNode;
+            Tree(f).SelectedNode = Tree(f).RootNode;
+            return NewBookmark(f, "Mark", "http://example.org/");
+        }
+
         [Fact]
         public void Delete_AsksFirst_NoKeepsTheNode_RootNeverGoes() {
             Env.Ui(() => {
@@ -130,10 +138,8 @@ namespace CPPBookMark.Tests {
             Env.Ui(() => {
                 FormMain f = StartWithProfile();
                 TTreeView tree = Tree(f);
-                Choose(f, "toolStripDropDownButtonNew", "New Folder");
-                TTreeNode folder = tree.ActiveNode;
-                tree.SelectedNode = tree.RootNode;
-                TTreeNode mark = NewBookmark(f, "Mark", "http://example.org/");
+                TTreeNode folder;
+                TTreeNode mark = FolderAndMark(f, out folder);
                 Context(f, "copyToolStripMenuItem").PerformClick();
                 Assert.False(mark.CanPasteFromClipbord());
                 Assert.True(folder.CanPasteFromClipbord());
@@ -159,10 +165,8 @@ namespace CPPBookMark.Tests {
             Env.Ui(() => {
                 FormMain f = StartWithProfile();
                 TTreeView tree = Tree(f);
-                Choose(f, "toolStripDropDownButtonNew", "New Folder");
-                TTreeNode folder = tree.ActiveNode;
-                tree.SelectedNode = tree.RootNode;
-                TTreeNode mark = NewBookmark(f, "Mark", "http://example.org/");
+                TTreeNode folder;
+                TTreeNode mark = FolderAndMark(f, out folder);
 
                 Drop(tree, folder, new DataObject(mark));
                 Assert.Equal("Mark", ((TTreeNode)folder.Nodes[0]).NodeName);
