@@ -429,7 +429,7 @@ namespace CPPBookMark
                         }
                         else
                         {
-                            tabPageBookmark.Text = "";
+                            tabPageBookmark.Text = "...";   // Mono lays out a tab with empty text at almost no height
                         }
                         this.Text = "CPPBookMark - " + Utils.FtpTitle;
                         UpdateStatus();
@@ -438,10 +438,10 @@ namespace CPPBookMark
                     case MangerEventArgs.Act.ProjectDeleted:
                     case MangerEventArgs.Act.FtpLoginChanged:
                         this.Text = "CPPBookMark - " + Utils.FtpTitle;
-                        // The tab title is cleared only when it matches the affected node's name.
+                        // The tab title goes back to "..." only when it matches the affected node's name.
                         if (e.Node != null && tabPageBookmark.Text == e.Node.NodeName)
                         {
-                            tabPageBookmark.Text = "";
+                            tabPageBookmark.Text = "...";
                         }
                         UpdateStatus();
                         break;

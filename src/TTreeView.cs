@@ -293,9 +293,20 @@ namespace CPPBookMark
 		}//CheckDragData
 
 		//********************************************
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			// Selects the pressed node at once; a click, a drag or the context menu selects it later anyway.
+			// Mono: its mouse handler fails after a drop that cleared the selection, when the node was pressed unselected
+			TreeViewHitTestInfo hit = HitTest(e.Location);
+			if(e.Button != MouseButtons.Middle && (hit.Location == TreeViewHitTestLocations.Label || hit.Location == TreeViewHitTestLocations.Image))
+				SelectedNode = hit.Node;
+			base.OnMouseDown(e);
+		}
+		//------------------------------------------
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
-			TTreeNode nodeDrag = e.Item as TTreeNode;
+			// Mono's e.Item is the node under the pointer once it has moved; the pressed one is selected
+			TTreeNode nodeDrag = SelectedNode as TTreeNode;
 			
 			SelectedNode = nodeDrag;
 			if(nodeDrag != null)

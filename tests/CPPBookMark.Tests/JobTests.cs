@@ -64,6 +64,7 @@ namespace CPPBookMark.Tests {
                 Assert.Equal(new[] { "New", "Open", "Save", "Cut", "Play", "Sync", "Settings", "Menu" },
                     bar.Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Equal("Profile", Tabs(f).TabPages[1].Text);
+                Assert.True(Tabs(f).GetTabRect(1).Height > 10);   // a click on "Profile" reaches the tab
                 Assert.Equal(5, Env.Field<ContextMenuStrip>(f, "contextMenuStripTray").Items.Count);
                 Assert.True(Env.Field<NotifyIcon>(f, "notifyIcon").Visible);
                 // First start: a real size, wholly on screen, and Settings over it.

@@ -1,5 +1,6 @@
 // The rules, branches and error paths that the jobs rest on, grouped by part.
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -194,6 +195,45 @@ namespace CPPBookMark.Tests {
                 Assert.Single(tree.RootNode.Nodes);
                 Assert.Equal(2, Env.Field<Manager>(f, "_manager").Doc.TopNode.FirstChild.ChildNodes.Count);
             });
+        }
+
+        [Fact]
+        public void TreeDrag_WithTheMouse_MovesThePressedNode_AfterOrIntoAFolder() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                TTreeView tree = Tree(f);
+                TTreeNode folder;
+                TTreeNode mark = FolderAndMark(f, out folder);
+                tree.SelectedNode = tree.RootNode;
+                TTreeNode mail = NewBookmark(f, "Mail", "http://mail.example.org/");
+                tree.SelectedNode = tree.RootNode;
+
+                // Mail pressed unselected, dropped on the lower edge of the folder: after it.
+                MouseDrag(tree, mail, folder, folder.Bounds.Bottom - 3);
+                Assert.False(f.IsDisposed);
+                Assert.Equal(new[] { folder, mail, mark }, tree.RootNode.Nodes.Cast<TTreeNode>());
+
+                MouseDrag(tree, mark, folder, folder.Bounds.Y + 3);
+                Assert.Same(folder, mark.Parent);
+                Assert.Equal(new[] { folder, mail }, tree.RootNode.Nodes.Cast<TTreeNode>());
+            });
+        }
+
+        /// <summary>
+        /// Presses on a node and drags it up to the given height over another node with real X mouse
+        /// events (xdotool), 10 px a step, while the form's messages run.
+        /// </summary>
+        static void MouseDrag(TTreeView tree, TTreeNode node, TTreeNode over, int y) {
+            Point from = tree.PointToScreen(new Point(node.Bounds.X + 5, node.Bounds.Y + node.Bounds.Height / 2));
+            Point to = tree.PointToScreen(new Point(over.Bounds.X + 5, y));
+            string steps = "mousemove " + from.X + " " + from.Y + " sleep 0.2 mousedown 1";
+            for (int at = from.Y - 10; at > to.Y; at -= 10) steps += " sleep 0.05 mousemove " + to.X + " " + at;
+            steps += " sleep 0.05 mousemove " + to.X + " " + to.Y + " sleep 0.3 mouseup 1";
+            ProcessStartInfo psi = new ProcessStartInfo("xdotool", steps);
+            psi.UseShellExecute = false;
+            Process xdotool = Process.Start(psi);
+            while (!xdotool.HasExited) Env.Pump();
+            Env.Pump();
         }
     }
 
