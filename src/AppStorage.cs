@@ -282,7 +282,7 @@ namespace CPPBookMark
 			//--------------------------
 			using(FileStream fs= file.OpenRead())
 			{
-				this.Upload(RemoteFile(filename),fs);
+				if(this.Upload(RemoteFile(filename),fs) != WebExceptionStatus.Success)	throw new BiException(errorString);
 				fs.Close();
 			}
 		}
@@ -334,10 +334,14 @@ namespace CPPBookMark
 		//---------------------------------------
 		public	void Download(string filename)
 		{
+			// the local file is replaced only by what did arrive: a failure or a missing remote file keeps it
+			MemoryStream s = new MemoryStream();
+			Uri uri   = RemoteFile(filename);
+			if(!Download(uri, s))	throw new BiException(errorString);
+			if(s.Length == 0)		return;
 			using(FileStream outputStream = new System.IO.FileStream(LocalFile(filename).FullName, System.IO.FileMode.Create))
 			{
-				Uri uri   = RemoteFile(filename);
-				Download(uri, outputStream);
+				s.WriteTo(outputStream);
 				outputStream.Close();
 			}
 		}
@@ -406,10 +410,10 @@ namespace CPPBookMark
 					result.Append("\n");
 					line = reader.ReadLine();
 				}
-				result.Remove(result.ToString().LastIndexOf('\n'), 1);
+				if(result.Length > 0)	result.Remove(result.ToString().LastIndexOf('\n'), 1);
 				reader.Close();
 				response.Close();
-				aFiles = result.ToString().Split('\n');
+				aFiles = result.ToString().Split(new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);
 			}
 			catch (Exception ex)
 			{

@@ -28,13 +28,13 @@ namespace CPPBookMark
 		List<string> _downloaded = new List<string>();
 		List<string> _deleted = new List<string>();	// keeps deleted IDs
 		
-		System.Timers.Timer aTimer = new System.Timers.Timer();
+		System.Windows.Forms.Timer aTimer = new System.Windows.Forms.Timer();	// ticks on the UI thread, as the sync edits what the UI edits
 		System.Timers.Timer _timer = new System.Timers.Timer();
 		int _inactivity_count = 0;
 
 		public Manager()
 		{
-			aTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
+			aTimer.Tick += new EventHandler(OnTimedEvent);
 			aTimer.Interval = AUTO_SYNC_INTERVAL;
 			aTimer.Enabled = false;
 			
@@ -44,7 +44,7 @@ namespace CPPBookMark
 			_timer.Enabled = true;
 		}
 		
-		void OnTimedEvent(System.Object source, System.Timers.ElapsedEventArgs e)
+		void OnTimedEvent(System.Object source, EventArgs e)
 		{
 			aTimer.Enabled = false;
 			if (bModified && CanSync)
@@ -200,6 +200,7 @@ namespace CPPBookMark
 				_bModified = false;
 			} catch (System.IO.IOException e) {
 				Console.WriteLine(e.Message);
+				throw;	// unsaved: the callers must not go on as if it were saved
 			}
 		}
 

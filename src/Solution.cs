@@ -131,7 +131,7 @@ namespace CPPBookMark
 			{
 				System.Console.WriteLine(e.Message);
 				New();
-				Save();
+				if(!SolutionPath.Exists)	Save();	// an unreadable file is kept, and read again at the next OnPrepare
 			}
 		}
 		//---------------------------------------
@@ -255,7 +255,7 @@ namespace CPPBookMark
 		//---------------------------------------
 		public XXmlNode RenameProject( string sNewName,XXmlNode nodeA )
 		{
-			sNewName = NewProjectName(sNewName);
+			if(sNewName != nodeA.NodeName)	sNewName = NewProjectName(sNewName);	// its own name is no duplicate
 
 			XXmlNode node = FindProject(nodeA);
 			if(node != null)

@@ -24,8 +24,8 @@ namespace CPPBookMark.Tests {
                 Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(0, "   "));
                 Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(0, null));
                 Assert.Equal("NewProfile", list.Items[0].Text);
-                Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(0, "NewProfile"));
-                Assert.Equal("NewProfile(4)", list.Items[0].Text);
+                Env.Call(list, "OnAfterLabelEdit", new LabelEditEventArgs(1, "NewProfile"));
+                Assert.Equal("NewProfile(4)", list.Items[1].Text);
             });
         }
 
@@ -82,6 +82,32 @@ namespace CPPBookMark.Tests {
                 ToolStripMenuItem profile = (ToolStripMenuItem)tray.Items[0];
                 Assert.Equal("NewProfile", profile.Text);
                 Assert.Equal("Mark", profile.DropDownItems[0].Text);
+            });
+        }
+
+        [Fact]
+        public void UnreadableSolutionFile_IsKeptAtStart() {
+            Env.Ui(() => {
+                Directory.CreateDirectory(Utils.WorkingFolder);
+                File.WriteAllText(Utils.SOLUTION_PATHNAME, "<Solution name=\"Solution\"><Project");
+                new Reg().WorkOffline = true;
+                Env.Start();
+                Assert.Equal("<Solution name=\"Solution\"><Project", File.ReadAllText(Utils.SOLUTION_PATHNAME));
+            });
+        }
+
+        [Fact]
+        public void ProfileFileThatCannotBeWritten_KeepsTheEditAndTheActiveProfile() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                Manager man = Env.Field<Manager>(f, "_manager");
+                Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
+                NewBookmark(f, "Mark", "http://example.org/");
+                using (new FileStream(Utils.FileInfo(man.ActiveProject).FullName, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) {
+                    Choose(f, "toolStripDropDownButton", "NewProfile");
+                }
+                Assert.Equal("NewProfile(2)", man.ActiveProject.NodeName);
+                Assert.Equal("Mark", Tree(f).RootNode.Nodes[0].Text);
             });
         }
 
@@ -362,6 +388,56 @@ namespace CPPBookMark.Tests {
                     again.OnPrepare();
                     Assert.True(again.DoSync());
                     Assert.Contains("Later", ftp.Read(id + ".txt"));
+                });
+            }
+        }
+
+        [Fact]
+        public void AutoSync_RunsOnTheWindowsThread() {
+            using (FtpServer ftp = new FtpServer()) {
+                Env.Ui(() => {
+                    FormMain f = StartWithProfile();
+                    Manager man = Env.Field<Manager>(f, "_manager");
+                    Env.Connect(ftp, "bm", "secret");
+                    man.bWorkOffline = false;
+                    man.Load();
+                    Tabs(f).SelectedIndex = 1;
+                    Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
+                    Tabs(f).SelectedIndex = 0;
+                    Button(f, "toolStripButtonSync").PerformClick();
+                    Button(f, "toolStripButtonSync").PerformClick();   // finds the server's copy: connected
+                    man.bAutoSync = true;
+                    int syncThread = 0;
+                    man._listener += (s, e) => { if (e.Event == MangerEventArgs.Act.SyncStarted) syncThread = Thread.CurrentThread.ManagedThreadId; };
+                    Thread.Sleep(1100);   // the stamps count whole seconds
+                    NewBookmark(f, "Mark", "http://example.org/");
+                    Stopwatch waited = Stopwatch.StartNew();
+                    while (syncThread == 0 && waited.Elapsed.TotalSeconds < 45) Env.Pump();
+                    Assert.Equal(Thread.CurrentThread.ManagedThreadId, syncThread);
+                    Assert.Contains("Mark", ftp.Read(man.ActiveProject.NodeID + ".txt"));
+                });
+            }
+        }
+
+        [Fact]
+        public void Storage_MissingRemoteFileKeepsTheLocalOne_FailuresThrow_EmptyFolderListsNothing() {
+            FtpServer dead = new FtpServer();
+            dead.Dispose();
+            using (FtpServer ftp = new FtpServer()) {
+                Env.Ui(() => {
+                    Env.Connect(ftp, "bm", "secret");
+                    string dir = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
+                    Directory.CreateDirectory(dir);
+                    File.WriteAllText(dir + "p.txt", "<Folder />");
+                    FStorage storage = new FStorage(dir, Utils.Ftp);
+                    Assert.Empty(storage.GetFileList());
+                    storage.Download("p.txt");
+                    Assert.Equal("<Folder />", File.ReadAllText(dir + "p.txt"));
+
+                    Env.Connect(dead, "bm", "secret");
+                    Assert.Throws<BiException>(() => storage.Upload("p.txt"));
+                    Assert.Throws<BiException>(() => storage.Download("p.txt"));
+                    Assert.Equal("<Folder />", File.ReadAllText(dir + "p.txt"));
                 });
             }
         }
