@@ -220,6 +220,7 @@ namespace CPPBookMark
       addDocumentToolStripMenuItem.Enabled = CanNew();
       // Paste depends on the node under the cursor. Opening the menu over empty space disables it.
       pasteToolStripMenuItem.Enabled = nodexy != null && nodexy.CanPasteFromClipbord();
+      copyToolStripMenuItem.Enabled = treeView.ActiveNode != null; // no profile, no node
       cutToolStripMenuItem.Enabled = CanDelete();
     }
     private void deleteToolStripMenuItem_Click( object sender, EventArgs e ) {

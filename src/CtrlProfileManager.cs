@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace CPPBookMark
@@ -146,7 +147,7 @@ namespace CPPBookMark
 
             // Recurses through every child, so folders become submenus; folders get no click
             // handler because only non-folder entries can be opened.
-            foreach (XXmlNode xmlchild in xmlparent.ChildNodes)
+            foreach (XXmlNode xmlchild in xmlparent.ChildNodes.OfType<XXmlNode>())
             {
                 item = new ToolStripMenuItem();
                 item.Name = "ProjectMenuItem";

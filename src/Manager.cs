@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.Timers;
 using System.Threading;
@@ -396,7 +397,7 @@ namespace CPPBookMark
 			_uploaded.Clear();
 
 			XXmlNode found;
-			foreach(XXmlNode node in TopNode) {
+			foreach(XXmlNode node in TopNode.OfType<XXmlNode>()) {
 				found = RemoteTopNode.FindOlder(node);
 				if (found == null) {
 					WriteStatus("Uploading '"+node.NodeName+"'");
@@ -412,7 +413,7 @@ namespace CPPBookMark
 			_downloaded.Clear();
 
 			XXmlNode found;
-			foreach(XXmlNode node in RemoteTopNode) {
+			foreach(XXmlNode node in RemoteTopNode.OfType<XXmlNode>()) {
 				if (_deleted.IndexOf(node.NodeID) < 0) {
 					found = TopNode.FindOlder(node);
 					if (found == null) {
@@ -431,7 +432,7 @@ namespace CPPBookMark
 			if (TopNode == null)
 				return false;
 
-			foreach(XXmlNode node in TopNode) {
+			foreach(XXmlNode node in TopNode.OfType<XXmlNode>()) {
 				WriteStatus("Uploading '"+node.NodeName+"'");
 				storage.Upload(node);
 			}

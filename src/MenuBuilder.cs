@@ -1,5 +1,6 @@
 namespace CPPBookMark {
     using System;
+    using System.Linq;
     using System.Windows.Forms;
 
     /// <summary>
@@ -55,7 +56,7 @@ namespace CPPBookMark {
         /// active node is checked.
         /// </summary>
         private void ShowProjectsMenu(XXmlNode activeNode, XXmlNode xmlparent, ToolStripItemCollection dropDown) {
-            foreach (XXmlNode x in xmlparent.ChildNodes) {
+            foreach (XXmlNode x in xmlparent.ChildNodes.OfType<XXmlNode>()) {
                 ToolStripMenuItem item = new ToolStripMenuItem();
                 item.Name = "ProjectMenuItem";
                 item.Size = new System.Drawing.Size(163, 22);
@@ -97,7 +98,7 @@ namespace CPPBookMark {
         }
 
         private void ShowBookmarkMenu(XXmlNode xmlparent, ToolStripItemCollection dropDown) {
-            foreach (XXmlNode x in xmlparent.ChildNodes) {
+            foreach (XXmlNode x in xmlparent.ChildNodes.OfType<XXmlNode>()) {
                 ToolStripMenuItem item = new ToolStripMenuItem();
                 item.Name = "MenuItem";
                 item.Size = new System.Drawing.Size(163, 22);

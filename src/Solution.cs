@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace CPPBookMark
 {
@@ -124,7 +125,7 @@ namespace CPPBookMark
 				_ActiveProject = (XXmlNode)TopNode.Find(Utils.FtpActiveProjectId);
 				if(_ActiveProject == null)
 				{
-					_ActiveProject = TopNode.FirstChild as XXmlNode;
+					_ActiveProject = TopNode.ChildNodes.OfType<XXmlNode>().FirstOrDefault();
 				}
 			}
 			catch(Exception e)
@@ -214,7 +215,7 @@ namespace CPPBookMark
 			int nums = 0;
 			if(TopNode == null) return nums;
 
-			foreach(XXmlNode node in ProgectNodes)
+			foreach(XXmlNode node in ProgectNodes.OfType<XXmlNode>())
 			{
 				string sName = node.NodeName;
 				if(sName.Length == 0)		continue;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 
 namespace CPPBookMark {
     /// <summary>
@@ -30,7 +31,7 @@ namespace CPPBookMark {
             _manager = manager;
             this.Clear();
             if (_manager.Projects != null) {
-                foreach (XXmlNode node in _manager.Projects) {
+                foreach (XXmlNode node in _manager.Projects.OfType<XXmlNode>()) {
                     AddToView(node);
                 }
             }

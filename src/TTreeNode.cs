@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Xml;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 
@@ -391,9 +392,8 @@ namespace CPPBookMark
             try
             {
                 TXmlDoc doc = _xmlNode.OwnerDoc;
-                // The clipboard text is encoded as ASCII, so any non-ASCII characters in names or
-                // URLs become '?' before parsing.
-                byte[] sData = System.Text.Encoding.ASCII.GetBytes(fromString);
+                // The clipboard text is encoded as UTF-8, which the parser reads by default.
+                byte[] sData = System.Text.Encoding.UTF8.GetBytes(fromString);
                 MemoryStream stream = new MemoryStream(sData);
                 TXmlDoc child = new TXmlDoc();
                 // Malformed clipboard text throws XmlException here; it is swallowed below, so a
@@ -421,7 +421,7 @@ namespace CPPBookMark
         {
             if (_xmlNode == null)
                 return;
-            foreach (XXmlNode node in _xmlNode.ChildNodes)
+            foreach (XXmlNode node in _xmlNode.ChildNodes.OfType<XXmlNode>())
             {
                 TTreeNode newNode = new TTreeNode(node);
                 AddNode(newNode);

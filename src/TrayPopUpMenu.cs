@@ -1,6 +1,7 @@
 namespace CPPBookMark
 {
     using System;
+    using System.Linq;
     using System.Windows.Forms;
 
     public class TrayPopUpMenu: IDisposable
@@ -32,7 +33,7 @@ namespace CPPBookMark
 
         private void ShowBookmarks(XXmlNode xmlparent, ToolStripMenuItem item)
         {
-            foreach (XXmlNode x in xmlparent.ChildNodes)
+            foreach (XXmlNode x in xmlparent.ChildNodes.OfType<XXmlNode>())
             {
                 ToolStripMenuItem subModuleItem = new ToolStripMenuItem();
                 subModuleItem.Name = "MenuItem";
@@ -53,7 +54,7 @@ namespace CPPBookMark
         private void ListProjects(XXmlNode rootOfProjects, ToolStripItemCollection dropDown)
         {
 
-            foreach (XXmlNode x in rootOfProjects.ChildNodes)
+            foreach (XXmlNode x in rootOfProjects.ChildNodes.OfType<XXmlNode>())
             {
                 ToolStripMenuItem item = new ToolStripMenuItem();
                 item.Name = "ProjectMenuItem";

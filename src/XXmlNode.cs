@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 
 namespace CPPBookMark
@@ -196,8 +197,8 @@ namespace CPPBookMark
             if (this.NodeID == id)
                 return this;
 
-            // Throws if any child is not an XXmlNode, such as a text node.
-            foreach (XXmlNode child in this.ChildNodes)
+            // Text and comment children are passed over.
+            foreach (XXmlNode child in this.ChildNodes.OfType<XXmlNode>())
             {
                 XXmlNode found = child.Find(id);
                 if (found != null)
@@ -232,7 +233,7 @@ namespace CPPBookMark
             {
                 latestNode = this;
             }
-            foreach (XXmlNode child in this.ChildNodes)
+            foreach (XXmlNode child in this.ChildNodes.OfType<XXmlNode>())
             {
                 child.FindOldest(ref latestNode);
             }

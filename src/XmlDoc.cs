@@ -64,11 +64,10 @@ namespace CPPBookMark
                 nodeNew.SetAttribute(att.Name, att.Value);
             }
 
-            // The cast in this loop throws if the source has text, comment or whitespace children,
-            // since only elements are XXmlNode.
-            foreach (XXmlNode childSrc in nodeSrc.ChildNodes)
+            // Elements are copied as XXmlNode; text, comment and whitespace children are imported.
+            foreach (XmlNode childSrc in nodeSrc.ChildNodes)
             {
-                XXmlNode childNew = CreateCopy(childSrc);
+                XmlNode childNew = childSrc is XXmlNode ? CreateCopy((XXmlNode)childSrc) : ImportNode(childSrc, true);
                 nodeNew.AppendChild(childNew);
             }
             return nodeNew;

@@ -167,6 +167,8 @@ namespace CPPBookMark.Tests {
                 TTreeView tree = Tree(f);
                 TTreeNode folder;
                 TTreeNode mark = FolderAndMark(f, out folder);
+                string name = "Caf\u00e9 \u65e5\u672c";
+                Env.Find<TextBox>(f, "textBoxName").Text = name;
                 Context(f, "copyToolStripMenuItem").PerformClick();
                 Assert.False(mark.CanPasteFromClipbord());
                 Assert.True(folder.CanPasteFromClipbord());
@@ -174,7 +176,7 @@ namespace CPPBookMark.Tests {
                 tree.SelectedNode = folder;
                 Context(f, "pasteToolStripMenuItem").PerformClick();
                 TTreeNode copy = (TTreeNode)folder.Nodes[0];
-                Assert.Equal("Mark", copy.NodeName);
+                Assert.Equal(name, copy.NodeName);
                 Assert.Equal("http://example.org/", copy.NodeURL);
                 Assert.NotEqual(mark.NodeID, copy.NodeID);
 
@@ -183,7 +185,53 @@ namespace CPPBookMark.Tests {
                 Assert.Single(tree.RootNode.Nodes);
                 tree.SelectedNode = tree.RootNode;
                 Context(f, "pasteToolStripMenuItem").PerformClick();
-                Assert.Equal("Mark", ((TTreeNode)tree.RootNode.Nodes[1]).NodeName);
+                Assert.Equal(name, ((TTreeNode)tree.RootNode.Nodes[1]).NodeName);
+            });
+        }
+
+        [Fact]
+        public void NoProfile_CopyIsOff() {
+            Env.Ui(() => {
+                new Reg().WorkOffline = true;
+                FormMain f = Env.Start();
+                ContextMenuStrip menu = Env.Field<ContextMenuStrip>(Env.Find<CtrlBookMark>(f, "ctrlBookMark"), "contextMenuStrip");
+                menu.Show(Tree(f), new Point(50, 50));
+                menu.Close();
+                Assert.False(Context(f, "copyToolStripMenuItem").Enabled);
+                Context(f, "copyToolStripMenuItem").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void TextAndCommentsInTheFiles_ArePassedOverAndCopied() {
+            Env.Ui(() => {
+                FormMain f = StartWithProfile();
+                Manager man = Env.Field<Manager>(f, "_manager");
+                Button(f, "toolStripButtonSave").PerformClick();
+                File.WriteAllText(Utils.FileInfo(man.ActiveProject).FullName, "<Folder id=\"r\" name=\"Root\"><!-- by hand -->"
+                    + "<Document id=\"m\" name=\"Mark\" url=\"http://example.org/\">note</Document></Folder>");
+                File.WriteAllText(Utils.SOLUTION_PATHNAME, File.ReadAllText(Utils.SOLUTION_PATHNAME).Replace("<Project", "<!-- by hand --><Project"));
+                man.Load();
+                Assert.Equal("Mark", Tree(f).RootNode.Nodes[0].Text);
+                Utils.FtpActiveProjectId = "";   // none stored: the first profile
+                man.Load();
+                TTreeView tree = Tree(f);
+                Assert.Equal("Mark", tree.RootNode.Nodes[0].Text);
+                Assert.Equal("m", man.Doc.TopNode.FindOldest().NodeID);
+                Assert.Single(Env.Find<TListView>(f, "listViewProjects").Items);
+
+                ContextMenuStrip tray = Env.Field<ContextMenuStrip>(f, "contextMenuStripTray");
+                tray.Show(new Point(100, 100));
+                tray.Close();
+                Assert.Equal("Mark", ((ToolStripMenuItem)tray.Items[0]).DropDownItems[0].Text);
+
+                tree.SelectedNode = tree.RootNode.Nodes[0];
+                Context(f, "copyToolStripMenuItem").PerformClick();
+                tree.SelectedNode = tree.RootNode;
+                Context(f, "pasteToolStripMenuItem").PerformClick();
+                Assert.Contains(">note</Document>", tree.RootNode.Nodes[1].ToString());
+                Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
+                Assert.Equal("NewProfile(2)", man.ActiveProject.NodeName);
             });
         }
 
