@@ -9,10 +9,14 @@ namespace CPPBookMark
     public partial class FormMain : Form
     {
         /// <summary>
-        /// Set only by an explicit Exit or by a second instance; without it OnFormClosing cancels
-        /// the close and merely hides the window to the tray.
+        /// Set only by an explicit Exit or by a second instance; without it, or a session end,
+        /// OnFormClosing cancels the close and merely hides the window to the tray.
         /// </summary>
         private bool _bExit;
+        /// <summary>
+        /// Set once OnLoad has read the settings; a close before that writes none of them back.
+        /// </summary>
+        private bool _bLoaded;
         private FormProgress _progress;
         private FormSettings _dlgTools;
 
@@ -48,13 +52,14 @@ namespace CPPBookMark
             base.OnLoad(e);
             try
             {
-                // Close from inside OnLoad does not stop the rest of this method, so bounds,
-                // settings and the manager still load for the duplicate instance.
+                // Close from inside OnLoad does not stop the rest of this method, so the duplicate
+                // instance returns here, before loading anything.
                 if (IsApplicationAlreadyRunning())
                 {
                     _bExit = true;
                     MessageBox.Show(this, "The application already running", "CPPBookMark");
                     Close();
+                    return;
                 }
 
                 // Bounds are restored first and then checked against the screens, because a saved
@@ -69,7 +74,9 @@ namespace CPPBookMark
                 }
                 AdjustFormPosition();
                 Utils.Load();
+                _bLoaded = true;
                 TopMost = reg.AlwaysOnTop;
+                reg.Close();
                 _manager.Load();
                 UpdateStatus();
 
@@ -89,8 +96,10 @@ namespace CPPBookMark
                 Application.DoEvents();
                 MessageBox.Show(this, exc.Message, "CPPBookMark");
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                Console.WriteLine("FormMain::OnLoad::Exception: {0}", exc.Message);
+                MessageBox.Show(this, exc.Message, "CPPBookMark");
             }
         }
 
@@ -455,8 +464,8 @@ namespace CPPBookMark
                         UpdateStatus();
                         break;
                     case MangerEventArgs.Act.AlwaysOnTopChanged:
+                        using (Reg reg = new Reg())
                         {
-                            Reg reg = new Reg();
                             TopMost = reg.AlwaysOnTop;
                         }
                         break;
@@ -529,18 +538,21 @@ namespace CPPBookMark
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // Bounds and settings are saved before the save prompt, so they persist even when the
-            // close is cancelled.
-            using (Reg reg = new Reg())
+            // close is cancelled. A window hidden to the tray keeps its normal bounds aside.
+            if (_bLoaded)
             {
-                reg.FormBounds = Bounds;
+                using (Reg reg = new Reg())
+                {
+                    reg.FormBounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+                }
+                Utils.Save();
             }
-            Utils.Save();
 
             if (SaveModified(true) == DialogResult.Cancel)
             {
                 e.Cancel = true;
             }
-            else if (!_bExit)
+            else if (!_bExit && e.CloseReason != CloseReason.WindowsShutDown)
             {
                 e.Cancel = true;
                 ShowForm(false);
@@ -615,6 +627,7 @@ namespace CPPBookMark
         {
             FormAbout dlg = new FormAbout();
             dlg.ShowDialog(this);
+            dlg.Dispose();
         }
 
         /// <summary>

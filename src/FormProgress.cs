@@ -34,6 +34,7 @@ namespace CPPBookMark {
             // arriving and closes once it stops.
             disposeFormTimer--;
             if ( disposeFormTimer <= 0 ) {
+                ( (Timer)sender ).Dispose();
                 this.Close();
             }
         }

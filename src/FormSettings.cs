@@ -28,8 +28,10 @@ namespace CPPBookMark {
             UpdateStatus();
         }
         protected override void OnFormClosing(FormClosingEventArgs e) {
-            // Pending Utils changes are saved before the form closes.
+            // Pending Utils changes are saved before the form closes, and the manager lets it go.
             Utils.SaveModified();
+            ctrlRStorage.RemoveListener(_manager);
+            _manager._listener -= new OnEventFromManager(this.ProcessManagerEvent);
             base.OnFormClosing(e);
         }
         public void ProcessManagerEvent(object sender, MangerEventArgs e) {

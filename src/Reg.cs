@@ -153,6 +153,7 @@ namespace CPPBookMark
 				try {
 					Reg reg = new Reg(SETTINGS_SEC);
 					reg.GetValue(BOUNDS, ref value);
+					reg.Close();
 					var rc = new RectangleConverter();
 					Rectangle rect = (Rectangle)rc.ConvertFromString(value);
 					return rect;
@@ -164,6 +165,7 @@ namespace CPPBookMark
 				string srect = rc.ConvertToString(value);
 				Reg reg = new Reg(SETTINGS_SEC);
 				reg.SetValue(BOUNDS, srect);
+				reg.Close();
 			}
 		}
 		

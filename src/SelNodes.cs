@@ -56,7 +56,7 @@ namespace CPPBookMark {
                                 if (nDelim >= 0) {
                                     string sKey = strLine.Substring(0, nDelim);
                                     string sVal = strLine.Substring(nDelim + 1);
-                                    this[sKey] = sVal;
+                                    base[sKey] = sVal;   // read, not modified
                                 }
                             }
                             strLine = sr.ReadLine();

@@ -110,6 +110,7 @@ namespace CPPBookMark {
         // Profiles live under keys FTP0 to FTP(n-1).
         t = new Reg( "FTP" + i );
         t.Write( ref ff );
+        t.Close();
         _logins.Add( ff );
       }
       // Runs after the list is filled. An unknown ID leaves the first profile active.

@@ -230,6 +230,9 @@ namespace CPPBookMark.Tests {
                 Env.Call(Env.Field<NotifyIcon>(f, "notifyIcon"), "OnDoubleClick", EventArgs.Empty);
                 Assert.True(f.ShowInTaskbar);
                 Assert.Equal(FormWindowState.Normal, f.WindowState);
+                FormClosingEventArgs sessionEnd = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+                Env.Call(f, "OnFormClosing", sessionEnd);
+                Assert.False(sessionEnd.Cancel);   // a log off closes, not hides
 
                 Env.Find<TextBox>(f, "textBoxName").Text = "Changed";
                 Env.Answer(DialogResult.Cancel);
@@ -376,10 +379,12 @@ namespace CPPBookMark.Tests {
             File.Copy("/bin/sleep", exe);
             using (Process first = Process.Start(exe, "60")) {
                 Env.Ui(() => {
+                    new Reg().FormBounds = new Rectangle(40, 50, 330, 380);
                     Env.Answer(DialogResult.OK);
                     FormMain f = Env.Start();
                     Assert.Equal(new[] { "The application already running" }, Env.Said);
                     Assert.True(f.IsDisposed);
+                    Assert.Equal(new Rectangle(40, 50, 330, 380), new Reg().FormBounds);   // the first one's
                 });
                 Assert.False(first.HasExited);
                 first.Kill();

@@ -345,6 +345,16 @@ namespace CPPBookMark.Tests {
         }
 
         [Fact]
+        public void SettingOfAnotherType_IsReportedAtStart() {
+            Env.Ui(() => {
+                Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Reg.RegPath(Reg.SETTINGS_SEC)).SetValue(Reg.FTP_COUNT, 1);
+                Env.Answer(DialogResult.OK);
+                Env.Start();
+                Assert.Single(Env.Said);
+            });
+        }
+
+        [Fact]
         public void MenuWorkOffline_TurnsSyncOffAndOn() {
             Env.Ui(() => {
                 FormMain f = StartWithProfile();
