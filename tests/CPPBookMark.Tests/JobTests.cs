@@ -22,6 +22,19 @@ namespace CPPBookMark.Tests {
             return f;
         }
 
+        /// <summary>The main window online at the given server, with a new profile of that connection active.</summary>
+        internal static FormMain StartConnected(FtpServer ftp, out Manager man) {
+            FormMain f = StartWithProfile();
+            man = Env.Field<Manager>(f, "_manager");
+            Env.Connect(ftp, "bm", "secret");
+            man.bWorkOffline = false;
+            man.Load();
+            Tabs(f).SelectedIndex = 1;
+            Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
+            Tabs(f).SelectedIndex = 0;
+            return f;
+        }
+
         internal static TabControl Tabs(FormMain f) {
             return Env.Find<TabControl>(f, "tabControl");
         }
@@ -310,15 +323,9 @@ namespace CPPBookMark.Tests {
         public void Sync_FirstUploadsAll_AnotherFolderDownloadsAndMerges_WrongPasswordShowsError() {
             using (FtpServer ftp = new FtpServer()) {
                 Env.Ui(() => {
-                    FormMain f = StartWithProfile();
-                    Manager man = Env.Field<Manager>(f, "_manager");
-                    Env.Connect(ftp, "bm", "secret");
-                    man.bWorkOffline = false;
-                    man.Load();
-                    Tabs(f).SelectedIndex = 1;
-                    Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
+                    Manager man;
+                    FormMain f = StartConnected(ftp, out man);
                     string id = man.ActiveProject.NodeID;
-                    Tabs(f).SelectedIndex = 0;
                     NewBookmark(f, "Mark", "http://example.org/");
 
                     Button(f, "toolStripButtonSync").PerformClick();

@@ -454,14 +454,8 @@ namespace CPPBookMark.Tests {
         public void AutoSync_RunsOnTheWindowsThread() {
             using (FtpServer ftp = new FtpServer()) {
                 Env.Ui(() => {
-                    FormMain f = StartWithProfile();
-                    Manager man = Env.Field<Manager>(f, "_manager");
-                    Env.Connect(ftp, "bm", "secret");
-                    man.bWorkOffline = false;
-                    man.Load();
-                    Tabs(f).SelectedIndex = 1;
-                    Env.Find<CtrlProfileManager>(f, "ctrlProjectsManager").New();
-                    Tabs(f).SelectedIndex = 0;
+                    Manager man;
+                    FormMain f = StartConnected(ftp, out man);
                     Button(f, "toolStripButtonSync").PerformClick();
                     Button(f, "toolStripButtonSync").PerformClick();   // finds the server's copy: connected
                     man.bAutoSync = true;
