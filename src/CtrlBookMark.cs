@@ -147,7 +147,7 @@ namespace CPPBookMark
     }
     #endregion
     #region ProcessManagerEvent
-    public override void ProcessManagerEvent( object sender, MangerEventArgs e ) {
+    public override void ProcessManagerEvent( object sender, ManagerEventArgs e ) {
       // Manager events may arrive on another thread. They are re-run synchronously on the UI
       // thread before any control is touched.
       if ( this.InvokeRequired ) {
@@ -158,14 +158,14 @@ namespace CPPBookMark
       //---
       switch ( e.Event ) {
       default: return;
-      case MangerEventArgs.Act.ProjectOpened:
+      case ManagerEventArgs.Act.ProjectOpened:
         ShowProject(); return;
-      case MangerEventArgs.Act.ProjectDeleted:
-      case MangerEventArgs.Act.FtpLoginChanged:
+      case ManagerEventArgs.Act.ProjectDeleted:
+      case ManagerEventArgs.Act.FtpLoginChanged:
         ShowProject(); return;
-      case MangerEventArgs.Act.SolutionOpened:
-      case MangerEventArgs.Act.ProgressStatus:
-      case MangerEventArgs.Act.ErrorStatus:    return;
+      case ManagerEventArgs.Act.SolutionOpened:
+      case ManagerEventArgs.Act.ProgressStatus:
+      case ManagerEventArgs.Act.ErrorStatus:    return;
       }
     }
     #endregion
@@ -219,7 +219,7 @@ namespace CPPBookMark
       addFolderToolStripMenuItem.Enabled = CanNew();
       addDocumentToolStripMenuItem.Enabled = CanNew();
       // Paste depends on the node under the cursor. Opening the menu over empty space disables it.
-      pasteToolStripMenuItem.Enabled = nodexy != null && nodexy.CanPasteFromClipbord();
+      pasteToolStripMenuItem.Enabled = nodexy != null && nodexy.CanPasteFromClipboard();
       copyToolStripMenuItem.Enabled = treeView.ActiveNode != null; // no profile, no node
       cutToolStripMenuItem.Enabled = CanDelete();
     }
@@ -247,7 +247,7 @@ namespace CPPBookMark
     }
     private void pasteToolStripMenuItem_Click( object sender, EventArgs e ) {
       TTreeNode nc = treeView.ActiveNode;
-      nc.PasteFromClipbord();
+      nc.PasteFromClipboard();
       SetModified();
     }
     private void cutToolStripMenuItem_Click( object sender, EventArgs e ) {

@@ -84,19 +84,19 @@ namespace CPPBookMark
             }
         }
         //------------------
-        public override void ProcessManagerEvent(object sender, MangerEventArgs e) {
+        public override void ProcessManagerEvent(object sender, ManagerEventArgs e) {
             // form calls it asynchronously
             if (this.InvokeRequired) {
                 // Invoke re-runs this handler on the UI thread and blocks the caller until it
                 // returns.
                 Delegate eh = new OnEventFromManager(ProcessManagerEvent);
                 this.Invoke(eh, new object[] { sender, e });
-            } else if (e.Event == MangerEventArgs.Act.FtpLoginChanged) {
+            } else if (e.Event == ManagerEventArgs.Act.FtpLoginChanged) {
                 Populate();
-            } else if (e.Event == MangerEventArgs.Act.ProjectOpened ||
-                e.Event == MangerEventArgs.Act.ProjectDeleted ||
-                e.Event == MangerEventArgs.Act.SolutionOpened ||
-                e.Event == MangerEventArgs.Act.WorkOfflineChanged) {
+            } else if (e.Event == ManagerEventArgs.Act.ProjectOpened ||
+                e.Event == ManagerEventArgs.Act.ProjectDeleted ||
+                e.Event == ManagerEventArgs.Act.SolutionOpened ||
+                e.Event == ManagerEventArgs.Act.WorkOfflineChanged) {
                     UpdateStatus();
             }
         }

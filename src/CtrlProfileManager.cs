@@ -199,7 +199,7 @@ namespace CPPBookMark
         public override void PopulateMenuNew(ToolStripDropDown toolStrip)
         {
             ToolStripMenuItem item = new ToolStripMenuItem();
-            item.Name = "newPrfileToolStripMenuItem";
+            item.Name = "newProfileToolStripMenuItem";
             item.Size = new System.Drawing.Size(157, 22);
             item.Text = "New Profile";
             item.Enabled = true;
@@ -236,7 +236,7 @@ namespace CPPBookMark
                 SelectProject(node);
             }
         }
-        public override void ProcessManagerEvent(object sender, MangerEventArgs e)
+        public override void ProcessManagerEvent(object sender, ManagerEventArgs e)
         {
             // Manager events may arrive on a worker thread; they are re-sent to the UI thread,
             // since list controls must only be touched there.
@@ -248,13 +248,13 @@ namespace CPPBookMark
             }
             switch (e.Event)
             {
-                case MangerEventArgs.Act.ProjectDeleted:
-                case MangerEventArgs.Act.SolutionOpened:
-                case MangerEventArgs.Act.FtpLoginChanged:
+                case ManagerEventArgs.Act.ProjectDeleted:
+                case ManagerEventArgs.Act.SolutionOpened:
+                case ManagerEventArgs.Act.FtpLoginChanged:
                     Populate();
                     break;
 
-                case MangerEventArgs.Act.ProjectCreated:
+                case ManagerEventArgs.Act.ProjectCreated:
                     {
                         XXmlNode node = e.Node;
                         // The new project is opened before the list is rebuilt, so Populate shows
@@ -275,11 +275,11 @@ namespace CPPBookMark
                         }
                     }
                     break;
-                case MangerEventArgs.Act.ProjectOpened:
+                case ManagerEventArgs.Act.ProjectOpened:
                     break;
-                case MangerEventArgs.Act.ProgressStatus:
+                case ManagerEventArgs.Act.ProgressStatus:
                     break;
-                case MangerEventArgs.Act.ErrorStatus:
+                case ManagerEventArgs.Act.ErrorStatus:
                     break;
             }
         }

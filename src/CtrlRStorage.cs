@@ -70,16 +70,16 @@ namespace CPPBookMark
         /// Only a login change refills the boxes. Offline, solution and project events just refresh
         /// what is enabled, and all other events are ignored.
         /// </summary>
-        public override void ProcessManagerEvent(object sender, MangerEventArgs e)
+        public override void ProcessManagerEvent(object sender, ManagerEventArgs e)
         {
             switch (e.Event) {
-                case MangerEventArgs.Act.FtpLoginChanged:
+                case ManagerEventArgs.Act.FtpLoginChanged:
                     Populate();
                     break;
-                case MangerEventArgs.Act.WorkOfflineChanged:
-                case MangerEventArgs.Act.SolutionOpened:
-                case MangerEventArgs.Act.ProjectOpened:
-                case MangerEventArgs.Act.ProjectDeleted:
+                case ManagerEventArgs.Act.WorkOfflineChanged:
+                case ManagerEventArgs.Act.SolutionOpened:
+                case ManagerEventArgs.Act.ProjectOpened:
+                case ManagerEventArgs.Act.ProjectDeleted:
                     UpdateStatus();
                     break;
             }

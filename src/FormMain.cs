@@ -401,7 +401,7 @@ namespace CPPBookMark
             }
         }
 
-        public void ProcessManagerEvent(object sender, MangerEventArgs e)
+        public void ProcessManagerEvent(object sender, ManagerEventArgs e)
         {
             // Manager events can come from worker threads; Invoke re-enters on the UI thread and
             // blocks the caller until the handler finishes.
@@ -414,7 +414,7 @@ namespace CPPBookMark
             {
                 switch (e.Event)
                 {
-                    case MangerEventArgs.Act.SyncStarted:
+                    case ManagerEventArgs.Act.SyncStarted:
                         tabControl.Enabled = false;
                         toolStrip.Enabled = false;
                         // Form and toolbar stay disabled and dimmed until SyncDone; if that event
@@ -422,16 +422,16 @@ namespace CPPBookMark
                         this.Opacity = 0.44;
                         Console.WriteLine("Syncing");
                         break;
-                    case MangerEventArgs.Act.SyncDone:
+                    case ManagerEventArgs.Act.SyncDone:
                         tabControl.Enabled = true;
                         toolStrip.Enabled = true;
                         this.Opacity = 1;
                         break;
-                    case MangerEventArgs.Act.WorkOfflineChanged:
-                    case MangerEventArgs.Act.NodeSelected:
+                    case ManagerEventArgs.Act.WorkOfflineChanged:
+                    case ManagerEventArgs.Act.NodeSelected:
                         UpdateStatus();
                         break;
-                    case MangerEventArgs.Act.ProjectOpened:
+                    case ManagerEventArgs.Act.ProjectOpened:
                         if (e.Node != null)
                         {
                             tabPageBookmark.Text = e.Node.NodeName;
@@ -444,8 +444,8 @@ namespace CPPBookMark
                         UpdateStatus();
                         break;
 
-                    case MangerEventArgs.Act.ProjectDeleted:
-                    case MangerEventArgs.Act.FtpLoginChanged:
+                    case ManagerEventArgs.Act.ProjectDeleted:
+                    case ManagerEventArgs.Act.FtpLoginChanged:
                         this.Text = "CPPBookMark - " + Utils.FtpTitle;
                         // The tab title goes back to "..." only when it matches the affected node's name.
                         if (e.Node != null && tabPageBookmark.Text == e.Node.NodeName)
@@ -454,24 +454,24 @@ namespace CPPBookMark
                         }
                         UpdateStatus();
                         break;
-                    case MangerEventArgs.Act.ProgressStatus:
+                    case ManagerEventArgs.Act.ProgressStatus:
                         WriteStatus(e.Text);
                         break;
-                    case MangerEventArgs.Act.ErrorStatus:
+                    case ManagerEventArgs.Act.ErrorStatus:
                         WriteErrorStatus(e.Text, "Problem");
                         break;
-                    case MangerEventArgs.Act.SolutionOpened:
+                    case ManagerEventArgs.Act.SolutionOpened:
                         UpdateStatus();
                         break;
-                    case MangerEventArgs.Act.AlwaysOnTopChanged:
+                    case ManagerEventArgs.Act.AlwaysOnTopChanged:
                         using (Reg reg = new Reg())
                         {
                             TopMost = reg.AlwaysOnTop;
                         }
                         break;
-                    case MangerEventArgs.Act.ProjectCreated:
+                    case ManagerEventArgs.Act.ProjectCreated:
                         break;
-                    case MangerEventArgs.Act.Modified:
+                    case ManagerEventArgs.Act.Modified:
                         // Clears the cached tray menu so the next Opening event rebuilds it from
                         // the changed data.
                         TrayPopUpMenu.Clear(contextMenuStripTray);
@@ -639,7 +639,7 @@ namespace CPPBookMark
             if (_manager != null)
             {
                 Man.bWorkOffline = workOfflineToolStripMenuItem.Checked;
-                _manager.Notify(MangerEventArgs.Act.WorkOfflineChanged, null);
+                _manager.Notify(ManagerEventArgs.Act.WorkOfflineChanged, null);
             }
         }
 

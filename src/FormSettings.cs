@@ -34,13 +34,13 @@ namespace CPPBookMark {
             _manager._listener -= new OnEventFromManager(this.ProcessManagerEvent);
             base.OnFormClosing(e);
         }
-        public void ProcessManagerEvent(object sender, MangerEventArgs e) {
+        public void ProcessManagerEvent(object sender, ManagerEventArgs e) {
             // form calls it asynchronously
             if (this.InvokeRequired) {
                 Delegate eh = new OnEventFromManager(ProcessManagerEvent);
                 // Invoke moves the call onto the UI thread and waits for it.
                 this.Invoke(eh, new object[] { sender, e });
-            } else if (e.Event == MangerEventArgs.Act.WorkOfflineChanged) {
+            } else if (e.Event == ManagerEventArgs.Act.WorkOfflineChanged) {
                 UpdateStatus();
             }
         }
@@ -51,14 +51,14 @@ namespace CPPBookMark {
             bool onTop = checkBoxAlwaysOnTop.Checked;
             reg.AlwaysOnTop = onTop;
             if (Man != null) {
-                Man.Notify(MangerEventArgs.Act.AlwaysOnTopChanged, null);
+                Man.Notify(ManagerEventArgs.Act.AlwaysOnTopChanged, null);
             }
         }
         private void checkBoxWorkOffline_CheckedChanged(object sender, EventArgs e) {
             if (Man != null) {
                 // Store the flag before notifying so that listeners read the new value.
                 Man.bWorkOffline = checkBoxWorkOffline.Checked;
-                Man.Notify(MangerEventArgs.Act.WorkOfflineChanged, null);
+                Man.Notify(ManagerEventArgs.Act.WorkOfflineChanged, null);
             }
         }
 

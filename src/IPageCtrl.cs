@@ -84,12 +84,12 @@ namespace CPPBookMark {
         /// <summary>
         /// Does nothing until a manager is attached.
         /// </summary>
-        internal void Notify( MangerEventArgs.Act e, XXmlNode node ) {
+        internal void Notify( ManagerEventArgs.Act e, XXmlNode node ) {
             if ( Man != null ) {
                 Man.Notify( e, node );
             }
         }
-        public virtual void ProcessManagerEvent( Object sender, MangerEventArgs e ) {
+        public virtual void ProcessManagerEvent( Object sender, ManagerEventArgs e ) {
         }
     }
 }

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace CPPBookMark
 {
-	public delegate void OnEventFromManager(object sender, MangerEventArgs e);
+	public delegate void OnEventFromManager(object sender, ManagerEventArgs e);
 	
 	public class Manager
 	{
@@ -94,7 +94,7 @@ namespace CPPBookMark
 			}
 		}
 		
-		public XmlNodeList Projects { get { return _solution.ProgectNodes; } }
+		public XmlNodeList Projects { get { return _solution.ProjectNodes; } }
 		public TXmlDoc Doc { get { return _doc; } }
 		public TXmlDoc SolutionDoc { get { return _solution.Doc; } }
 		public bool bModified { get { return _bModified || _solution.bModified; } }
@@ -105,7 +105,7 @@ namespace CPPBookMark
 			AcknowledgeActivity();
 			if (_bModified)
 				_solution.MarkProjectModified();
-			Notify(MangerEventArgs.Act.Modified, null);
+			Notify(ManagerEventArgs.Act.Modified, null);
 		}
 
 		public bool bWorkOffline { get { return Utils.bWorkOffline; } set {Utils.bWorkOffline = value;} }
@@ -123,25 +123,25 @@ namespace CPPBookMark
 				XXmlNode project = ActiveProject;
 				if (project != null) {
 					Utils.SetNodeID(project.NodeID, value);
-					Notify(MangerEventArgs.Act.NodeSelected, null);
+					Notify(ManagerEventArgs.Act.NodeSelected, null);
 				}
 			}
 		}
 		
-		public void Notify(MangerEventArgs.Act e, object node)
+		public void Notify(ManagerEventArgs.Act e, object node)
 		{
 			if (_listener != null)
-				_listener(this, new MangerEventArgs(e, node));
+				_listener(this, new ManagerEventArgs(e, node));
 		} 		
 		
 		public void WriteStatus(string s)
 		{
-			Notify(MangerEventArgs.Act.ProgressStatus, s);
+			Notify(ManagerEventArgs.Act.ProgressStatus, s);
 		}
 		
 		public void WriteErrorStatus(string s)
 		{
-			Notify(MangerEventArgs.Act.ErrorStatus, s);
+			Notify(ManagerEventArgs.Act.ErrorStatus, s);
 		}
 		
 		public void Load()
@@ -161,7 +161,7 @@ namespace CPPBookMark
 			_deleted.Clear();
 			_solution.SaveModified();
 			_solution.Load();
-			Notify(MangerEventArgs.Act.SolutionOpened, null);
+			Notify(ManagerEventArgs.Act.SolutionOpened, null);
 		}
 		
 		void PrepareProfileFolder()
@@ -225,7 +225,7 @@ namespace CPPBookMark
 			ClearProject();
 			ClearSolution();
 			Utils.FtpActivate(info);
-			Notify(MangerEventArgs.Act.FtpLoginChanged, null);
+			Notify(ManagerEventArgs.Act.FtpLoginChanged, null);
 			Load();
 		}
 
@@ -235,7 +235,7 @@ namespace CPPBookMark
 			ClearProject();
 			ClearSolution();
 			Utils.FtpDelete();
-			Notify(MangerEventArgs.Act.FtpLoginChanged, null);
+			Notify(ManagerEventArgs.Act.FtpLoginChanged, null);
 		}
 		
 		public void FtpNew()
@@ -244,7 +244,7 @@ namespace CPPBookMark
 			ClearProject();
 			ClearSolution();
 			Utils.FtpNew();
-			Notify(MangerEventArgs.Act.FtpLoginChanged, null);
+			Notify(ManagerEventArgs.Act.FtpLoginChanged, null);
 		}
 		
 		void ClearProject()
@@ -271,7 +271,7 @@ namespace CPPBookMark
 						_bModified = false;
 					}
 				}
-				Notify(MangerEventArgs.Act.ProjectOpened, project);
+				Notify(ManagerEventArgs.Act.ProjectOpened, project);
 				return true;
 			} catch(Exception e) {
 				Console.WriteLine(e.Message);
@@ -315,7 +315,7 @@ namespace CPPBookMark
 		public XXmlNode CreateNewProject()
 		{
 			XXmlNode node = _solution.CreateNewProject("NewProfile");
-			Notify(MangerEventArgs.Act.ProjectCreated, node);
+			Notify(ManagerEventArgs.Act.ProjectCreated, node);
 			SetModified();
 			return node;
 		}
@@ -324,7 +324,7 @@ namespace CPPBookMark
 		{
 			XXmlNode res = _solution.RenameProject(sNewName, node);
 			if (res == _solution.ActiveProject) {
-				Notify(MangerEventArgs.Act.ProjectOpened, res);
+				Notify(ManagerEventArgs.Act.ProjectOpened, res);
 			}
 			SetModified();
 			return res;
@@ -337,14 +337,14 @@ namespace CPPBookMark
 			_deleted.Add(v.NodeID);
 			if (deleteCurrent)
 				ClearProject();
-			Notify(MangerEventArgs.Act.ProjectDeleted, v);
+			Notify(ManagerEventArgs.Act.ProjectDeleted, v);
 			SetModified();
 		}
 		
 		public void MoveProject(XXmlNode nodeFrom, XXmlNode nodeTo)
 		{
 			if (_solution.MoveProject(nodeFrom, nodeTo)) {
-				Notify(MangerEventArgs.Act.SolutionOpened, null);
+				Notify(ManagerEventArgs.Act.SolutionOpened, null);
 				SetModified();
 			}
 		}
@@ -357,7 +357,7 @@ namespace CPPBookMark
 			_solution.AppendProject(nodeFrom, nodeTo);
 			if (reloadProfile)
 				OpenProject();
-			Notify(MangerEventArgs.Act.SolutionOpened, null);
+			Notify(ManagerEventArgs.Act.SolutionOpened, null);
 			SetModified();
 		}
 		
@@ -472,7 +472,7 @@ namespace CPPBookMark
 			SaveModifiedAll();
 			
 			Utils.bAlive = ConnectionStatus.broken;
-			Notify(MangerEventArgs.Act.SyncStarted, "");
+			Notify(ManagerEventArgs.Act.SyncStarted, "");
 			try {
 				using(FStorage storage = new FStorage(Utils.LocalDir(), Utils.Ftp)) {
 
@@ -541,7 +541,7 @@ namespace CPPBookMark
 				WriteErrorStatus(e.Message);
 				return false;
 			} finally {
-				Notify(MangerEventArgs.Act.SyncDone, "");
+				Notify(ManagerEventArgs.Act.SyncDone, "");
 			}
 		}
 		

@@ -56,7 +56,7 @@ namespace CPPBookMark
 				return node;
 			}
 		}
-		public System.Xml.XmlNodeList ProgectNodes
+		public System.Xml.XmlNodeList ProjectNodes
 		{
 			get 
 			{
@@ -68,7 +68,7 @@ namespace CPPBookMark
 		{
 			get 
 			{
-				return (ProgectNodes == null || ProgectNodes.Count == 0);
+				return (ProjectNodes == null || ProjectNodes.Count == 0);
 			}
 		}
 		public System.IO.FileInfo ActiveProjectFileInfo
@@ -210,19 +210,19 @@ namespace CPPBookMark
 			return root;
 		}
 		//-------------------------------------
-		public int FindNumber(string sSearhName)
+		public int FindNumber(string sSearchName)
 		{
 			int nums = 0;
 			if(TopNode == null) return nums;
 
-			foreach(XXmlNode node in ProgectNodes.OfType<XXmlNode>())
+			foreach(XXmlNode node in ProjectNodes.OfType<XXmlNode>())
 			{
 				string sName = node.NodeName;
 				if(sName.Length == 0)		continue;
 	
 				string sRootName = RootName(sName);
 
-				bool bSearched = (sRootName == sSearhName);
+				bool bSearched = (sRootName == sSearchName);
 				if(bSearched)	nums++;
 
 			}

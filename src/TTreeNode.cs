@@ -240,7 +240,7 @@ namespace CPPBookMark
         /// クリップボードにコピーできるか？
         /// </summary>
         /// <returns>コピー可能ならtrue</returns>
-        public bool CanCopyToClipbord()
+        public bool CanCopyToClipboard()
         {
             return (true);
         }
@@ -260,7 +260,7 @@ namespace CPPBookMark
         /// クリップボードからの貼り付けが可能か？
         /// </summary>
         /// <returns>貼り付け可能ならtrue</returns>
-        public bool CanPasteFromClipbord()
+        public bool CanPasteFromClipboard()
         {
             // Pasting is allowed only into folders; documents never receive children.
             return (IsFolder && Clipboard.ContainsData(_CLIPBOARD_FORMAT));
@@ -269,9 +269,9 @@ namespace CPPBookMark
         /// <summary>
         /// クリップボードから貼り付ける
         /// </summary>
-        public void PasteFromClipbord()
+        public void PasteFromClipboard()
         {
-            if (!CanPasteFromClipbord())
+            if (!CanPasteFromClipboard())
                 return;
             // AddNode appends the pasted branch as the last child, and FixGUID then regenerates
             // ids for this node and its whole subtree. This keeps pasted copies from sharing ids

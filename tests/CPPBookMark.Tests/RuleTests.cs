@@ -170,8 +170,8 @@ namespace CPPBookMark.Tests {
                 string name = "Caf\u00e9 \u65e5\u672c";
                 Env.Find<TextBox>(f, "textBoxName").Text = name;
                 Context(f, "copyToolStripMenuItem").PerformClick();
-                Assert.False(mark.CanPasteFromClipbord());
-                Assert.True(folder.CanPasteFromClipbord());
+                Assert.False(mark.CanPasteFromClipboard());
+                Assert.True(folder.CanPasteFromClipboard());
 
                 tree.SelectedNode = folder;
                 Context(f, "pasteToolStripMenuItem").PerformClick();
@@ -460,7 +460,7 @@ namespace CPPBookMark.Tests {
                     Button(f, "toolStripButtonSync").PerformClick();   // finds the server's copy: connected
                     man.bAutoSync = true;
                     int syncThread = 0;
-                    man._listener += (s, e) => { if (e.Event == MangerEventArgs.Act.SyncStarted) syncThread = Thread.CurrentThread.ManagedThreadId; };
+                    man._listener += (s, e) => { if (e.Event == ManagerEventArgs.Act.SyncStarted) syncThread = Thread.CurrentThread.ManagedThreadId; };
                     Thread.Sleep(1100);   // the stamps count whole seconds
                     NewBookmark(f, "Mark", "http://example.org/");
                     Stopwatch waited = Stopwatch.StartNew();
@@ -502,7 +502,7 @@ namespace CPPBookMark.Tests {
                 Env.Connect(ftp, "bm", "secret");
                 Manager man = new Manager();
                 string error = null;
-                man._listener += (s, e) => { if (e.Event == MangerEventArgs.Act.ErrorStatus) error = e.Text; };
+                man._listener += (s, e) => { if (e.Event == ManagerEventArgs.Act.ErrorStatus) error = e.Text; };
                 man.OnPrepare();
                 Assert.False(man.DoSync());
                 Assert.NotNull(error);

@@ -5,11 +5,11 @@ namespace CPPBookMark {
     /// The payload is either a node or a string. Node and Text each return null when the payload is
     /// of the other kind.
     /// </summary>
-    public class MangerEventArgs : EventArgs {
+    public class ManagerEventArgs : EventArgs {
         private Act _act;
         private object _node;
 
-        public MangerEventArgs(Act e, object node) {
+        public ManagerEventArgs(Act e, object node) {
             _act = e;
             _node = node;
         }
