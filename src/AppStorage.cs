@@ -27,7 +27,7 @@ namespace CPPBookMark
 		public static string _app_name="";
 		public static string _version="";
 		private string _errorString="";
-		private bool _bOwnServer_=true;
+		private bool _bOwnServer=true;
 		//------------------------------
 		public LoginInfo()	
 		{
@@ -49,7 +49,7 @@ namespace CPPBookMark
 			set{_FtpHadConnected = value;}
 		}
 		//--------------------------
-		public bool bOwnServer { get {return _bOwnServer_;}}
+		public bool bOwnServer { get {return _bOwnServer;}}
 		//---------------------------------------
 		public bool Empty
 		{

@@ -18,7 +18,7 @@ namespace CPPBookMark
         /// </summary>
         private bool _bLoaded;
         private FormProgress _progress;
-        private FormSettings _dlgTools;
+        private FormSettings _dlgSettings;
 
         /// <summary>
         /// Created before the constructor body runs, so the page controls can register with it
@@ -329,13 +329,13 @@ namespace CPPBookMark
             return newRect;
         }
 
-        private void AdjustSettings(FormSettings dlgTools)
+        private void AdjustSettings(FormSettings dlgSettings)
         {
             // Always true, so the dialog is always centred on the main form and the side-placement
             // code below is never reached.
             bool bCenter = true;
 
-            Rectangle rectSettings = dlgTools.Bounds;
+            Rectangle rectSettings = dlgSettings.Bounds;
             Rectangle rectMain = Bounds;
             Screen screen = Screen.FromControl(this);
             Rectangle rectWork = screen.WorkingArea;
@@ -345,7 +345,7 @@ namespace CPPBookMark
             {
                 Point ptMainCenter = Center(rectMain);
                 Rectangle rect = Center(rectSettings, ptMainCenter);
-                dlgTools.SetBounds(rect.X, rect.Y, rect.Width, rect.Height);
+                dlgSettings.SetBounds(rect.X, rect.Y, rect.Width, rect.Height);
                 return;
             }
 
@@ -359,7 +359,7 @@ namespace CPPBookMark
             {
                 rectTo.Offset(0, dy);
             }
-            dlgTools.SetBounds(rectTo.X, rectTo.Y, rectTo.Width, rectTo.Height);
+            dlgSettings.SetBounds(rectTo.X, rectTo.Y, rectTo.Width, rectTo.Height);
         }
 
         /// <summary>
@@ -367,22 +367,22 @@ namespace CPPBookMark
         /// </summary>
         private void DoSettings()
         {
-            if (_dlgTools != null && _dlgTools.Created)
+            if (_dlgSettings != null && _dlgSettings.Created)
             {
-                _dlgTools.Focus();
+                _dlgSettings.Focus();
                 return;
             }
-            _dlgTools = new FormSettings(_manager);
+            _dlgSettings = new FormSettings(_manager);
             // Clears the reference on closing so the next request builds a fresh dialog.
-            _dlgTools.FormClosing += new FormClosingEventHandler(OnFormSettings_FormClosing);
-            _dlgTools.StartPosition = FormStartPosition.Manual;
-            AdjustSettings(_dlgTools);
-            _dlgTools.Show(this);
+            _dlgSettings.FormClosing += new FormClosingEventHandler(OnFormSettings_FormClosing);
+            _dlgSettings.StartPosition = FormStartPosition.Manual;
+            AdjustSettings(_dlgSettings);
+            _dlgSettings.Show(this);
         }
 
         void OnFormSettings_FormClosing(object sender, FormClosingEventArgs e)
         {
-            _dlgTools = null;
+            _dlgSettings = null;
         }
 
         private void DoSync()

@@ -7,7 +7,7 @@ namespace CPPBookMark {
     /// </summary>
     public class IPageCtrl : UserControl {
         protected bool _bLockDrawings;
-        internal Manager _manager_;
+        internal Manager _manager;
         public enum Action {
             None,
             New,
@@ -24,8 +24,8 @@ namespace CPPBookMark {
         /// Pair with RemoveListener on the same manager, or the handler stays attached to it.
         /// </summary>
         public void AddListener( Manager manager ) {
-            _manager_ = manager;
-            _manager_._listener += new OnEventFromManager( ProcessManagerEvent );
+            _manager = manager;
+            _manager._listener += new OnEventFromManager( ProcessManagerEvent );
         }
         public void RemoveListener( Manager manager ) {
             if ( manager != null ) {
@@ -36,7 +36,7 @@ namespace CPPBookMark {
         }
         public Manager Man {
             get {
-                return _manager_;
+                return _manager;
             }
         }
         /// <summary>

@@ -29,15 +29,15 @@ namespace CPPBookMark
 		List<string> _downloaded = new List<string>();
 		List<string> _deleted = new List<string>();	// keeps deleted IDs
 		
-		System.Windows.Forms.Timer aTimer = new System.Windows.Forms.Timer();	// ticks on the UI thread, as the sync edits what the UI edits
+		System.Windows.Forms.Timer _autoSyncTimer = new System.Windows.Forms.Timer();	// ticks on the UI thread, as the sync edits what the UI edits
 		System.Timers.Timer _timer = new System.Timers.Timer();
 		int _inactivity_count = 0;
 
 		public Manager()
 		{
-			aTimer.Tick += new EventHandler(OnTimedEvent);
-			aTimer.Interval = AUTO_SYNC_INTERVAL;
-			aTimer.Enabled = false;
+			_autoSyncTimer.Tick += new EventHandler(OnTimedEvent);
+			_autoSyncTimer.Interval = AUTO_SYNC_INTERVAL;
+			_autoSyncTimer.Enabled = false;
 			
 			_timer.Elapsed += new ElapsedEventHandler(OnTimedTick);
 			_timer.Interval = TICK_INTERVAL;
@@ -47,7 +47,7 @@ namespace CPPBookMark
 		
 		void OnTimedEvent(System.Object source, EventArgs e)
 		{
-			aTimer.Enabled = false;
+			_autoSyncTimer.Enabled = false;
 			if (bModified && CanSync)
 				DoSync();
 		}
@@ -81,8 +81,8 @@ namespace CPPBookMark
 		void AcknowledgeActivity()
 		{
 			if (bAutoSync) {
-				aTimer.Interval = AUTO_SYNC_INTERVAL;
-				aTimer.Enabled = true;
+				_autoSyncTimer.Interval = AUTO_SYNC_INTERVAL;
+				_autoSyncTimer.Enabled = true;
 			}
 		}
 		
@@ -398,7 +398,7 @@ namespace CPPBookMark
 
 			XXmlNode found;
 			foreach(XXmlNode node in TopNode.OfType<XXmlNode>()) {
-				found = RemoteTopNode.FindOlder(node);
+				found = RemoteTopNode.FindNotOlder(node);
 				if (found == null) {
 					WriteStatus("Uploading '"+node.NodeName+"'");
 					storage.Upload(node);
@@ -415,7 +415,7 @@ namespace CPPBookMark
 			XXmlNode found;
 			foreach(XXmlNode node in RemoteTopNode.OfType<XXmlNode>()) {
 				if (_deleted.IndexOf(node.NodeID) < 0) {
-					found = TopNode.FindOlder(node);
+					found = TopNode.FindNotOlder(node);
 					if (found == null) {
 						WriteStatus("Downloading '"+node.NodeName+"'");
 						storage.Download(node);

@@ -66,7 +66,7 @@ namespace CPPBookMark
 		
 		public static string AppDataFolder(LoginInfo info)
 		{
-			string path = AppDataFolder1;
+			string path = AppDataBaseFolder;
 			if (info.Valid) {
 				path += info._host + "\\";
 				
@@ -75,13 +75,13 @@ namespace CPPBookMark
 			return path;
 		}
 
-		public static string AppDataFolder1 {
+		public static string AppDataBaseFolder {
 			get {
-				string path = AppDataSpecialFolder + AppDataFolderRelative1;
+				string path = AppDataSpecialFolder + AppDataFolderRelative;
 		        return path;
 			}
 		}
-		public static string AppDataFolderRelative1 {
+		public static string AppDataFolderRelative {
 			get {
 				string path = COMPANY_NAME+"\\"+SOFTWARE_NAME+"\\";
 		        return path;

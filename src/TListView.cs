@@ -154,11 +154,10 @@ namespace CPPBookMark {
         /// (50,5) is ontext.
         /// </summary>
         private CursorPosition GetPos(DragEventArgs e, ref ListViewItem item) {
-            CursorPosition self = CursorPosition.none;
             Point pt = this.PointToClient(new Point(e.X, e.Y));
             item = this.GetItemAt(pt);
             if (item == null) {
-                return self;
+                return CursorPosition.none;
             }
             Rectangle r = item.Bounds;
             Rectangle rUnder = Rectangle.FromLTRB(r.X, r.Y + r.Height - 10, r.X + r.Width, r.Y + r.Height);
@@ -220,8 +219,8 @@ namespace CPPBookMark {
             ListViewItem item = null;
             // Hide the marker first so it disappears whichever early return is taken.
             HideUnderscore();
-            CursorPosition self = this.GetPos(e, ref item);
-            if (self == CursorPosition.none || item == null) {
+            CursorPosition pos = this.GetPos(e, ref item);
+            if (pos == CursorPosition.none || item == null) {
                 return;
             }
             XXmlNode node = this.Get(item);
@@ -231,7 +230,7 @@ namespace CPPBookMark {
             // nodeRelease is the dragged object and node is the drop target.
             XXmlNode nodeRelease = e.Data.GetData(typeof(XXmlNode)) as XXmlNode;
             
-            switch (self) {
+            switch (pos) {
                 case CursorPosition.ontext:
                     String sMsg = "You are about to merge profiles: '" + node.NodeName +
                         "'  and '" + nodeRelease.NodeName + "'\nAre you sure you want to do that?";

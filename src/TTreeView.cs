@@ -382,39 +382,39 @@ namespace CPPBookMark
 					}break;
 					case DataType.node:
 					{
-						TTreeNode nodeFrom = node;
-						TTreeNode nodeTo   = e.Data.GetData(typeof(TTreeNode)) as TTreeNode;
+						TTreeNode refNode  = node;
+						TTreeNode nodeDrop = e.Data.GetData(typeof(TTreeNode)) as TTreeNode;
 						
-						if(nodeFrom != null && nodeTo != null)
+						if(refNode != null && nodeDrop != null)
 						{
-							TTreeNode nodeToParent=(TTreeNode)nodeTo.Parent;
+							TTreeNode nodeDropParent=(TTreeNode)nodeDrop.Parent;
 							switch(pos)
 							{
 								case CursorPosition.between:
 								{	
-									if(nodeToParent != nodeTo.Parent || nodeTo.IsDescendant(nodeFrom))
+									if(nodeDropParent != nodeDrop.Parent || nodeDrop.IsDescendant(refNode))
 									{
 										MessageBox.Show("Wrong destination folder","Wrong destination");
 									}
 									else
 									{
-										nodeTo.RemoveNode();
-										nodeTo.InsertAfter(nodeFrom);
+										nodeDrop.RemoveNode();
+										nodeDrop.InsertAfter(refNode);
 										SetModified();
 									}
 								}break;
 								case CursorPosition.ontext:
 								{
-									if(nodeFrom.NodeID == nodeTo.NodeID || !nodeFrom.IsFolder ||
-										(nodeToParent != null && nodeToParent.NodeID == nodeFrom.NodeID)||
-										nodeTo.IsDescendant(nodeFrom))
+									if(refNode.NodeID == nodeDrop.NodeID || !refNode.IsFolder ||
+										(nodeDropParent != null && nodeDropParent.NodeID == refNode.NodeID)||
+										nodeDrop.IsDescendant(refNode))
 									{
 										MessageBox.Show("Wrong destination folder","Wrong destination");
 									}
 									else
 									{
-										nodeTo.RemoveNode();
-										nodeFrom.AddNew(nodeTo);
+										nodeDrop.RemoveNode();
+										refNode.AddNew(nodeDrop);
 										SetModified();
 									}
 								}break;

@@ -206,43 +206,42 @@ namespace CPPBookMark
             }
             return null;
         }
-        public bool IsOlder(XXmlNode nodeSrc) {
+        public bool IsNotOlderThan(XXmlNode nodeSrc) {
             DateTime t1 = nodeSrc.LastWriteTimeUtc;
             DateTime t2 = this.LastWriteTimeUtc;
-            // Returns true when this node was written at the same time as or later than the
-            // source, so the name reads opposite to the test; ties count as true.
+            // Ties count as true.
             return (t2 >= t1);
         }
-        public XXmlNode FindOlder(XXmlNode nodeSrc)
+        public XXmlNode FindNotOlder(XXmlNode nodeSrc)
         {
             // Returns the node in this subtree with the same id only when it is at least as recent
             // as the source.
             XXmlNode found = Find(nodeSrc.NodeID);
-            if (found != null && found.IsOlder(nodeSrc))
+            if (found != null && found.IsNotOlderThan(nodeSrc))
                 return found;
             return null;
         }
         /// <summary>
-        /// Despite the name, this keeps the node with the latest write time; on equal times the
-        /// later node in document order wins, because IsOlder is true on ties.
+        /// Keeps the node with the latest write time; on equal times the later node in document
+        /// order wins, because IsNotOlderThan is true on ties.
         /// </summary>
-        public void FindOldest(ref XXmlNode latestNode)
+        public void FindLatest(ref XXmlNode latestNode)
         {
             // A null start means the first visited node, this one, becomes the candidate.
-            if (latestNode == null || this.IsOlder(latestNode))
+            if (latestNode == null || this.IsNotOlderThan(latestNode))
             {
                 latestNode = this;
             }
             foreach (XXmlNode child in this.ChildNodes.OfType<XXmlNode>())
             {
-                child.FindOldest(ref latestNode);
+                child.FindLatest(ref latestNode);
             }
         }
 
-        public XXmlNode FindOldest()
+        public XXmlNode FindLatest()
         {
             XXmlNode latestNode = null;
-            FindOldest(ref latestNode);
+            FindLatest(ref latestNode);
             return latestNode;
         }
         /// <summary>

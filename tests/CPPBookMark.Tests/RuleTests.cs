@@ -217,7 +217,7 @@ namespace CPPBookMark.Tests {
                 man.Load();
                 TTreeView tree = Tree(f);
                 Assert.Equal("Mark", tree.RootNode.Nodes[0].Text);
-                Assert.Equal("m", man.Doc.TopNode.FindOldest().NodeID);
+                Assert.Equal("m", man.Doc.TopNode.FindLatest().NodeID);
                 Assert.Single(Env.Find<TListView>(f, "listViewProjects").Items);
 
                 ContextMenuStrip tray = Env.Field<ContextMenuStrip>(f, "contextMenuStripTray");
@@ -407,18 +407,18 @@ namespace CPPBookMark.Tests {
         }
 
         [Fact]
-        public void FindOlder_FindsTheNodeOnlyWhenItIsAsRecent() {
+        public void FindNotOlder_FindsTheNodeOnlyWhenItIsAsRecent() {
             TXmlDoc here = new TXmlDoc("Solution", "Solution");
             XXmlNode local = here.TopNode.Add("Project", "P");
             TXmlDoc there = new TXmlDoc("Solution", "Solution");
             XXmlNode remote = (XXmlNode)there.CreateCopy(local);
             there.TopNode.AppendChild(remote);
 
-            Assert.Same(remote, there.TopNode.FindOlder(local));   // same stamp: nothing to send
+            Assert.Same(remote, there.TopNode.FindNotOlder(local));   // same stamp: nothing to send
             remote.SetAttribute(Attr.LastWriteTimeUtc, DateTime.UtcNow.AddMinutes(-1).ToString("R"));
-            Assert.Null(there.TopNode.FindOlder(local));            // newer here: upload
-            Assert.Same(local, here.TopNode.FindOlder(remote));     // older there: no download
-            Assert.Null(new TXmlDoc("Solution", "Solution").TopNode.FindOlder(local));
+            Assert.Null(there.TopNode.FindNotOlder(local));            // newer here: upload
+            Assert.Same(local, here.TopNode.FindNotOlder(remote));     // older there: no download
+            Assert.Null(new TXmlDoc("Solution", "Solution").TopNode.FindNotOlder(local));
         }
     }
 
