@@ -2,7 +2,6 @@ using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Net;
-using CPPBookMark;
 using System;
 using System.Windows.Forms;
 //--------------------------------------
@@ -173,8 +172,7 @@ namespace CPPBookMark
 		//---------------------------------------
 		public override string ToString()
 		{
-			string sTitle = _title == null ? "Unk" : _title;
-			return sTitle;
+			return _title == null ? "Unk" : _title;
 		}
 	}//LoginInfo
 	//***********************************************************
@@ -204,21 +202,18 @@ namespace CPPBookMark
 		Uri RemoteDir()
 		{
 			string s = @"ftp://" + _ftp._host + @"/";
-			Uri u = new System.Uri(s);
-			return u;
+			return new System.Uri(s);
 		}
 		//---------------------------------------
 		Uri RemoteFile(string filename)
 		{
 			string s = @"ftp://" + _ftp._host + @"/";
-			Uri u = new System.Uri(s + filename);
-			return u;
+			return new System.Uri(s + filename);
 		}
 		//---------------------------------------
 		FileInfo LocalFile(string filename)
 		{
-			FileInfo info = new System.IO.FileInfo(_localdir+filename);
-			return info;
+			return new System.IO.FileInfo(_localdir+filename);
 		}
 		//---------------------------------------
 		public void Login()
@@ -242,7 +237,7 @@ namespace CPPBookMark
 				
 				
 				request.Credentials		 = new NetworkCredential(_ftp._user, _ftp._pwd);
-				request.Method			 = "STOR";
+				request.Method			 = WebRequestMethods.Ftp.UploadFile;
 				request.UseBinary		 = true;
 
 				request.ContentLength    = inputStream.Length;

@@ -27,8 +27,8 @@ namespace CPPBookMark {
 	public static class Cons {
 		public const int WAIT_REPLY_MSECONDS = 5000;
 
-		public const string sFileName1 = "Folder-icon16.png";
-		public const string sFileName2 = "Text-Document-icon16.png";
+		public const string FOLDER_ICON = "Folder-icon16.png";
+		public const string DOCUMENT_ICON = "Text-Document-icon16.png";
 	}
 	
 	public interface IStorage

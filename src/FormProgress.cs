@@ -47,7 +47,7 @@ namespace CPPBookMark {
             Application.DoEvents();
         }
         public void WriteStatus( string s ) {
-            WriteStatus( s, 5 );
+            WriteStatus( s, LIVE_TIME );
         }
         public void SetColor( Color color ) {
             this.BackColor = color;

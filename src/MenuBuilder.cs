@@ -20,7 +20,6 @@ namespace CPPBookMark {
             _manager = manager;
             _handler = handler;
             // init
-            TXmlDoc doc = Man.SolutionDoc;
             _rootNodeSolution = Man.SolutionDoc.TopNode;
             _rootNodeProject = Man.Doc.TopNode;
             _projectNode = Man.ActiveProject;

@@ -77,29 +77,25 @@ namespace CPPBookMark
 
 		public static string AppDataBaseFolder {
 			get {
-				string path = AppDataSpecialFolder + AppDataFolderRelative;
-		        return path;
+				return AppDataSpecialFolder + AppDataFolderRelative;
 			}
 		}
 		public static string AppDataFolderRelative {
 			get {
-				string path = COMPANY_NAME+"\\"+SOFTWARE_NAME+"\\";
-		        return path;
+				return COMPANY_NAME+"\\"+SOFTWARE_NAME+"\\";
 			}
 		}
 
 		// Application Data %APPDATA%
 		public static string AppDataSpecialFolder {
 			get {
-		        string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\";
-		        return path;
+				return System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\";
 			}
 		}
 
 		public static string AppImagesFolder {
 			get {
-		        string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\"+COMPANY_NAME+"\\"+SOFTWARE_NAME+"\\Images\\";
-		        return path;
+				return System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\"+COMPANY_NAME+"\\"+SOFTWARE_NAME+"\\Images\\";
 			}
 		}
 		
@@ -155,8 +151,7 @@ namespace CPPBookMark
 					reg.GetValue(BOUNDS, ref value);
 					reg.Close();
 					var rc = new RectangleConverter();
-					Rectangle rect = (Rectangle)rc.ConvertFromString(value);
-					return rect;
+					return (Rectangle)rc.ConvertFromString(value);
 				} catch {}
 				return new Rectangle();
 			}
@@ -212,8 +207,7 @@ namespace CPPBookMark
 		
 		public static string RegPath(string section)
 		{
-			string regpath = @"Software\"+Reg.COMPANY_NAME+@"\"+Reg.SOFTWARE_NAME+@"\"+section;
-			return regpath;
+			return @"Software\"+Reg.COMPANY_NAME+@"\"+Reg.SOFTWARE_NAME+@"\"+section;
 		}
 
 		public void AddKey(string key)

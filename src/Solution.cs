@@ -52,8 +52,7 @@ namespace CPPBookMark
 		{
 			get 
 			{
-				XXmlNode node = (XXmlNode)_projects.TopNode;
-				return node;
+				return _projects.TopNode;
 			}
 		}
 		public System.Xml.XmlNodeList ProjectNodes
@@ -122,7 +121,7 @@ namespace CPPBookMark
 					New();
 					Save();
 				}
-				_ActiveProject = (XXmlNode)TopNode.Find(Utils.FtpActiveProjectId);
+				_ActiveProject = TopNode.Find(Utils.FtpActiveProjectId);
 				if(_ActiveProject == null)
 				{
 					_ActiveProject = TopNode.ChildNodes.OfType<XXmlNode>().FirstOrDefault();
@@ -163,7 +162,7 @@ namespace CPPBookMark
 			}
 			else
 			{
-				_ActiveProject = (XXmlNode)TopNode.Find(node.NodeID);
+				_ActiveProject = TopNode.Find(node.NodeID);
 			}	
 			if(_ActiveProject != null)
 				Utils.FtpActiveProjectId = _ActiveProject.NodeID;
@@ -261,8 +260,8 @@ namespace CPPBookMark
 			XXmlNode node = FindProject(nodeA);
 			if(node != null)
 			{
-				node.SetAttribute("name",sNewName);
-				node.SetAttribute("LastWriteTimeUtc",Now());
+				node.SetAttribute(Attr.NAME,sNewName);
+				node.SetAttribute(Attr.LastWriteTimeUtc,Now());
 			}
 			Save();
 			return node;
@@ -289,7 +288,7 @@ namespace CPPBookMark
 
 			XXmlNode t = TopNode;
 			if(t == null)	return false;
-			XXmlNode src = (XXmlNode)from.RemoveNode();
+			XXmlNode src = from.RemoveNode();
 			t.InsertAfter(src,to);
 			Save();
 			return true;
@@ -319,7 +318,7 @@ namespace CPPBookMark
 				dTo.Load(fileInfoTo.FullName);
 			}
 			//------------------------
-			XXmlNode nodeCopy = (XXmlNode)dTo.CreateCopy(dFrom.TopNode);
+			XXmlNode nodeCopy = dTo.CreateCopy(dFrom.TopNode);
 			dTo.TopNode.AppendChild(nodeCopy);
 
 			string sName  = to.NodeName + "_" + from.NodeName;

@@ -44,12 +44,10 @@ namespace CPPBookMark {
             node.Object = item;
         }
         public XXmlNode Get(ListViewItem item) {
-            XXmlNode node = (item == null) ? null : item.Tag as XXmlNode;
-            return node;
+            return (item == null) ? null : item.Tag as XXmlNode;
         }
         public ListViewItem Get(XXmlNode node) {
-            ListViewItem item = node.Object as ListViewItem;
-            return item;
+            return node.Object as ListViewItem;
         }
         // --------------------
         public ListViewItem SelectedItem {
@@ -64,8 +62,7 @@ namespace CPPBookMark {
         }
         public XXmlNode SelectedProject() {
             ListViewItem item = this.SelectedItem;
-            XXmlNode node = this.Get(item);
-            return node;
+            return this.Get(item);
         }
         /// <summary>
         /// The point is in client coordinates. Items are scanned in order and the first one whose
@@ -86,8 +83,7 @@ namespace CPPBookMark {
         public XXmlNode GetNodeAt(int x, int y) {
             Point pt = this.PointToClient(new Point(x, y));
             ListViewItem item = this.GetItemAt(pt);
-            XXmlNode node = this.Get(item);
-            return node;
+            return this.Get(item);
         }
         public void SelectProject(XXmlNode node) {
             this.Focus();

@@ -36,7 +36,7 @@ namespace CPPBookMark
         /// </summary>
         /// <param name="xmlNode">対応するXMLノード</param>
         public TTreeNode(XXmlNode xmlNode)
-            : base(xmlNode.GetAttribute("name"))
+            : base(xmlNode.GetAttribute(Attr.NAME))
         {
             _xmlNode = xmlNode;
         }
@@ -139,7 +139,7 @@ namespace CPPBookMark
         {
             // Depth-first search, checking this node first. It returns the first match, or null
             // when no node in the subtree has that id.
-            if (GetAttribute("id") == id)
+            if (GetAttribute(Attr.ID) == id)
                 return(this);
             foreach (TTreeNode node in Nodes)
             {
@@ -461,11 +461,11 @@ namespace CPPBookMark
         {
             get
             {
-                return(GetAttribute("name"));
+                return(GetAttribute(Attr.NAME));
             }
             set
             {
-                SetAttribute("name", value);
+                SetAttribute(Attr.NAME, value);
                 // The XML attribute and the displayed text are updated together so that they stay
                 // in sync.
                 Text = value;
@@ -479,7 +479,7 @@ namespace CPPBookMark
         {
             get
             {
-                return(GetAttribute("id"));
+                return(GetAttribute(Attr.ID));
             }
         }
 
@@ -490,11 +490,11 @@ namespace CPPBookMark
         {
             get
             {
-                return(GetAttribute("url"));
+                return(GetAttribute(Attr.URL));
             }
             set
             {
-                SetAttribute("url", value);
+                SetAttribute(Attr.URL, value);
             }
         }
 

@@ -26,8 +26,8 @@ namespace CPPBookMark
 			try
 			{
 				_imageList.ImageSize = new Size(16,16);
-				_imageList.Images.Add(Image.FromFile(Reg.AppImagesFolder + "Folder-icon16.png"));
-				_imageList.Images.Add(Image.FromFile(Reg.AppImagesFolder + "Text-Document-icon16.png"));
+				_imageList.Images.Add(Image.FromFile(Reg.AppImagesFolder + Cons.FOLDER_ICON));
+				_imageList.Images.Add(Image.FromFile(Reg.AppImagesFolder + Cons.DOCUMENT_ICON));
 				
 				this.ImageList = _imageList;
 
@@ -83,8 +83,7 @@ namespace CPPBookMark
 		{
 			get 
 			{
-				TTreeNode node = this.SelectedNode != null ? (TTreeNode)this.SelectedNode :this.RootNode;
-				return node;
+				return this.SelectedNode != null ? (TTreeNode)this.SelectedNode :this.RootNode;
 			}
 		}
 		//------------------------------
@@ -92,8 +91,7 @@ namespace CPPBookMark
 		{
 			get
 			{
-				TTreeNode node = Nodes.Count > 0 ? Nodes[0] as TTreeNode : null;
-				return node;
+				return Nodes.Count > 0 ? Nodes[0] as TTreeNode : null;
 			}
 		}
 		//------------------------------
@@ -161,8 +159,7 @@ namespace CPPBookMark
 		{
 			System.Drawing.Point curpos=Cursor.Position;
 			System.Drawing.Point curposinctrl=this.PointToClient(curpos);
-			TTreeNode node = GetNodeAt(curposinctrl) as TTreeNode;
-			return node;
+			return GetNodeAt(curposinctrl) as TTreeNode;
 		}
 		//----------------------------------------
 		CursorPosition GetPos(ref TTreeNode node)

@@ -13,13 +13,13 @@ namespace CPPBookMark {
       get { return Reg.AppDataFolder( _ftp ); }
     }
     public static string SOLUTION_FILENAME {
-      get { return "Solution.txt"; }
+      get { return Reg.SOLUTION_NAME; }
     }
     public static string SOLUTION_PATHNAME {
-      get { return Reg.AppDataFolder( _ftp ) + "Solution.txt"; }
+      get { return Reg.AppDataFolder( _ftp ) + Reg.SOLUTION_NAME; }
     }
     public static string SETTINGS_FILENAME {
-      get { return Reg.AppDataFolder( _ftp ) + "Settings.txt"; }
+      get { return Reg.AppDataFolder( _ftp ) + Reg.SETTINGS_NAME; }
     }
     #endregion
     //-----------------------------
@@ -223,12 +223,10 @@ namespace CPPBookMark {
       // Only the file name is kept; its folder becomes the active login's data folder. For a
       // PathInfo of "x\a.xml", the result is AppDataFolder + "a.xml".
       string pathName = path + fi.Name;
-      FileInfo newFi = new FileInfo( pathName );
-      return newFi;
+      return new FileInfo( pathName );
     }
     public static string LocalDir() {
-      string path = Reg.AppDataFolder( _ftp );
-      return path;
+      return Reg.AppDataFolder( _ftp );
     }
     #endregion
 

@@ -136,8 +136,7 @@ namespace CPPBookMark
                 {
                     // DateTime.Parse of an RFC1123 string gives a local-kind time, so comparisons
                     // between nodes stay consistent but the value is not UTC-kind.
-                    DateTime now = DateTime.Parse(snow);
-                    return now;
+                    return DateTime.Parse(snow);
                 }
             }
         }

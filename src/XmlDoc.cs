@@ -18,8 +18,7 @@ namespace CPPBookMark
         {
             // Every element this document creates, including those made while loading XML, is an
             // XXmlNode, so the casts to XXmlNode elsewhere rely on this override.
-            XXmlNode node = new XXmlNode(prefix, localName, namespaceURI, this);
-            return node;
+            return new XXmlNode(prefix, localName, namespaceURI, this);
         }
         public XXmlNode Create(String tag, String name)
         {
@@ -36,8 +35,7 @@ namespace CPPBookMark
         }
         public XXmlNode CreateEmpty(String tag)
         {
-            XXmlNode xmlnew = (XXmlNode)CreateElement(tag);
-            return xmlnew;
+            return (XXmlNode)CreateElement(tag);
         }
         //create root node as solution or project.
         public void CreateTopNode(String tag, String name)
