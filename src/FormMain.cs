@@ -387,7 +387,7 @@ namespace CPPBookMark
 
         private void DoSync()
         {
-            string sDumpName = "Cannot make sync:\n";
+            string sError = "Cannot make sync:\n";
             try
             {
                 // Unsaved changes are written without asking before the sync runs; any failure in
@@ -397,7 +397,7 @@ namespace CPPBookMark
             }
             catch (Exception ex)
             {
-                 MessageBox.Show(this, sDumpName + ex.Message, "Error");
+                 MessageBox.Show(this, sError + ex.Message, "Error");
             }
         }
 

@@ -48,8 +48,7 @@ namespace CPPBookMark {
             bool isOffLine = Man.bWorkOffline;
         }
         private void checkBoxAlwaysOnTop_CheckedChanged(object sender, EventArgs e) {
-            bool onTop = checkBoxAlwaysOnTop.Checked;
-            reg.AlwaysOnTop = onTop;
+            reg.AlwaysOnTop = checkBoxAlwaysOnTop.Checked;
             if (Man != null) {
                 Man.Notify(ManagerEventArgs.Act.AlwaysOnTopChanged, null);
             }

@@ -171,10 +171,10 @@ namespace CPPBookMark
 			node = GetNodeAt(curposinctrl) as TTreeNode;
 			if(node == null)	return  res;
 			
-			System.Drawing.Rectangle bountrect = node.Bounds;
-			int deltay    = bountrect.Height/2;
-			bountrect = System.Drawing.Rectangle.FromLTRB(bountrect.X+1,bountrect.Y,bountrect.X+bountrect.Width-1,bountrect.Y+bountrect.Height-deltay);
-			if(bountrect.Contains(curposinctrl))
+			System.Drawing.Rectangle boundRect = node.Bounds;
+			int deltay    = boundRect.Height/2;
+			boundRect = System.Drawing.Rectangle.FromLTRB(boundRect.X+1,boundRect.Y,boundRect.X+boundRect.Width-1,boundRect.Y+boundRect.Height-deltay);
+			if(boundRect.Contains(curposinctrl))
 			{
 				return CursorPosition.ontext;
 			}
@@ -189,8 +189,8 @@ namespace CPPBookMark
 			{
 				case CursorPosition.between:
 				{
-					System.Drawing.Rectangle bountrect = node.Bounds;
-					_button.Bounds     = new Rectangle(bountrect.X+5,bountrect.Y+bountrect.Height -2, bountrect.Width,3);
+					System.Drawing.Rectangle boundRect = node.Bounds;
+					_button.Bounds     = new Rectangle(boundRect.X+5,boundRect.Y+boundRect.Height -2, boundRect.Width,3);
 					_button.Visible    = true;
 					this.SelectedNode  = null;
 				}break;

@@ -35,19 +35,19 @@ namespace CPPBookMark
         {
             foreach (XXmlNode x in xmlparent.ChildNodes.OfType<XXmlNode>())
             {
-                ToolStripMenuItem subModuleItem = new ToolStripMenuItem();
-                subModuleItem.Name = "MenuItem";
-                subModuleItem.Size = new System.Drawing.Size(163, 22);
-                subModuleItem.Text = x.NodeName;
-                subModuleItem.RightToLeft = System.Windows.Forms.RightToLeft.Inherit;
+                ToolStripMenuItem bookmarkItem = new ToolStripMenuItem();
+                bookmarkItem.Name = "MenuItem";
+                bookmarkItem.Size = new System.Drawing.Size(163, 22);
+                bookmarkItem.Text = x.NodeName;
+                bookmarkItem.RightToLeft = System.Windows.Forms.RightToLeft.Inherit;
                 if (!x.IsType(TNodeType.Folder))
                 {
-                    subModuleItem.Click += new EventHandler(_handler);
+                    bookmarkItem.Click += new EventHandler(_handler);
                 }
-                subModuleItem.Tag = x;
+                bookmarkItem.Tag = x;
                 // Recurse
-                item.DropDown.Items.Add(subModuleItem);
-                ShowBookmarks(x, subModuleItem);
+                item.DropDown.Items.Add(bookmarkItem);
+                ShowBookmarks(x, bookmarkItem);
             }
         }
 
